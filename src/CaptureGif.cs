@@ -375,7 +375,7 @@ namespace ScreenGrabber {
           // Network errors are swallowed here. xml then stays empty, the regex does not match, and
           // the failure branch shows the image instead.
           try{
-            var response = w.UploadValues ("https://api.imgur.com/3/image.xml", "POST", values); // download the xml format response code
+            var response = w.UploadValues (Properties.Settings.Default.imgurEndpoint, "POST", values); // download the xml format response code
             xml = System.Text.Encoding.ASCII.GetString (response); 
           }catch{}
         }

@@ -2857,7 +2857,7 @@ namespace ScreenGrabber
                 values["type"] = "base64";
                 try
                 {
-                    byte[] response = w.UploadValues("https://api.imgur.com/3/image.xml", "POST",
+                    byte[] response = w.UploadValues(Properties.Settings.Default.imgurEndpoint, "POST",
                                               values);
                     result = System.Text.Encoding.ASCII.GetString(response);
                 }
@@ -2933,7 +2933,7 @@ namespace ScreenGrabber
                 values["type"] = "base64";
                 try
                 {
-                    byte[] response = w.UploadValues("https://api.imgur.com/3/image.xml", "POST",
+                    byte[] response = w.UploadValues(Properties.Settings.Default.imgurEndpoint, "POST",
                                               values);
                     result = System.Text.Encoding.ASCII.GetString(response);
                 }

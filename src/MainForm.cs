@@ -735,7 +735,7 @@ namespace ScreenGrabber
                   try{
                   // Any network or HTTP error is swallowed, which leaves strText empty. The regex
                   // then finds no match, and the failure branch runs.
-                  byte[] bytes = wb.UploadValues("https://api.imgur.com/3/image.xml", "POST", nvc);
+                  byte[] bytes = wb.UploadValues(Properties.Settings.Default.imgurEndpoint, "POST", nvc);
                   strText = System.Text.Encoding.ASCII.GetString(bytes);
                   }
                   catch{}

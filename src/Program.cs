@@ -14,6 +14,7 @@ namespace ScreenGrabber
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			new MainForm().Show();
 			Application.Run(new ScreenGrabberForm());
 		}
 	}
