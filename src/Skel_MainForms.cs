@@ -7,8 +7,6 @@ using System.Windows.Forms;
 namespace ScreenGrabber
 {
     public class ActiveWindowScreenShot { public Image takeActiveWindowScreenShot() { throw new NotImplementedException(); } }
-    public class AboutBox1 : Form { }
-    public class settings : Form { public event EventHandler OKButtonHit, textLeave, textFocus; }
     public class SelectiveScreenShot : Form { public event EventHandler onCloseEvent; }
     public class uploadProgressForm : Form { public void setLabels(string s) { throw new NotImplementedException(); } }
     public class GifCaptureBorder : Form { public event EventHandler cancelEvent, finishEvent; public GifCaptureBorder(int x, int y, int w, int h) { } }
