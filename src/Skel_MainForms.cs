@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 namespace ScreenGrabber
 {
-    public class ActiveWindowScreenShot { public Image takeActiveWindowScreenShot() { throw new NotImplementedException(); } }
     public class SelectiveScreenShot : Form { public event EventHandler onCloseEvent; }
     public class uploadProgressForm : Form { public void setLabels(string s) { throw new NotImplementedException(); } }
     public class GifCaptureBorder : Form { public event EventHandler cancelEvent, finishEvent; public GifCaptureBorder(int x, int y, int w, int h) { } }
@@ -14,14 +13,5 @@ namespace ScreenGrabber
     {
         public event EventHandler btnYes_OnClick;
         public myMessageBox(string title, string message, string yesText, string noText, Icon icon, Point location) { }
-    }
-}
-namespace ScreenGrabber.Hotkeys
-{
-    public class GlobalHotkey
-    {
-        public GlobalHotkey(int modifier, Keys key, Form form) { }
-        public bool Register() { throw new NotImplementedException(); }
-        public bool Unregiser() { throw new NotImplementedException(); }
     }
 }
