@@ -231,7 +231,9 @@ int GetWindowRect(void *hwnd, RECT *rect)
 	sync_ok();
 	ok = XGetWindowAttributes(dpy, (Window)hwnd, &a) && XTranslateCoordinates(dpy, (Window)hwnd, root, 0, 0, &x, &y, &child);
 	ok = sync_ok() && ok;
-	if (ok) *rect = (RECT){ x, y, x + a.width, y + a.height };
+	x -= a.border_width;
+	y -= a.border_width;
+	if (ok) *rect = (RECT){ x, y, x + a.width + 2 * a.border_width, y + a.height + 2 * a.border_width };
 	pthread_mutex_unlock(&lock);
 	return ok;
 }
