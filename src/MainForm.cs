@@ -700,6 +700,17 @@ namespace ScreenGrabber
             if (ghkVideo != null) ghkVideo.Unregiser();
         }
 
+        /// <summary>
+        /// Lets another form's capture reach uploadTheImage, which reads the image field.
+        /// </summary>
+        public void uploadImage(Bitmap bmp)
+        {
+            image = bmp;
+            Thread imgurThread = new Thread(uploadTheImage);
+            imgurThread.SetApartmentState(ApartmentState.STA);
+            imgurThread.Start();
+        }
+
         public void uploadTheImage()
         {
             // formImage is an independent copy taken before the using block below disposes image.
