@@ -1,0 +1,98 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ScreenGrabber
+{
+    /// <summary>
+    /// Shape page of the editor's floating panel: the shape, solid or no fill, the outline and
+    /// fill colours, and the outline width. It raises no events; EditorForm reads it when a shape
+    /// is drawn.
+    /// </summary>
+    public partial class editorAddShape : UserControl
+    {
+        /// <summary>
+        /// The names EditorForm compares against, in the order of the list's entries.
+        /// </summary>
+        static readonly string[] shapes = { "rectangle", "roundedrectangle", "rectanglebubble", "circle", "circlebubble",
+            "thinkbubble", "heart", "triangle", "righttriangle", "line", "diamond", "4star", "pentagon", "5star",
+            "hexagon", "6star", "arrowright", "arrowleft", "arrowup", "arrowdown" };
+
+        public editorAddShape()
+        {
+            InitializeComponent();
+            listShapes.SelectedIndex = 0;
+        }
+
+        public string getShape()
+        {
+            return shapes[listShapes.SelectedIndex];
+        }
+
+        /// <summary>
+        /// "Solid Color" or "No Fill".
+        /// </summary>
+        public string getFill()
+        {
+            return radioNoFill.Checked ? "No Fill" : "Solid Color";
+        }
+
+        /// <summary>
+        /// Outline colour, also the colour of a line.
+        /// </summary>
+        public Color getColor1()
+        {
+            return btnColor1.BackColor;
+        }
+
+        /// <summary>
+        /// Fill colour, used only with "Solid Color".
+        /// </summary>
+        public Color getColor2()
+        {
+            return btnColor2.BackColor;
+        }
+
+        /// <summary>
+        /// Outline width in pixels.
+        /// </summary>
+        public float getOutline()
+        {
+            return (float)outlineWidth.Value;
+        }
+
+        // Shared by both colour buttons: the button shows the colour it stands for.
+        private void btnColor_Click(object sender, EventArgs e)
+        {
+            Button button = (Button)sender;
+            colorDialog1.Color = button.BackColor;
+            if (colorDialog1.ShowDialog() == DialogResult.OK)
+            {
+                button.BackColor = colorDialog1.Color;
+            }
+        }
+
+        // A press on a label counts as a press on the panel, so EditorForm can drag the panel by
+        // it. The position is moved into the panel's coordinates.
+        private void label_MouseDown(object sender, MouseEventArgs e)
+        {
+            OnMouseDown(toPanel(sender, e));
+        }
+
+        private void label_MouseMove(object sender, MouseEventArgs e)
+        {
+            OnMouseMove(toPanel(sender, e));
+        }
+
+        private void label_MouseUp(object sender, MouseEventArgs e)
+        {
+            OnMouseUp(toPanel(sender, e));
+        }
+
+        private MouseEventArgs toPanel(object sender, MouseEventArgs e)
+        {
+            Control c = (Control)sender;
+            return new MouseEventArgs(e.Button, e.Clicks, e.X + c.Left, e.Y + c.Top, e.Delta);
+        }
+    }
+}
