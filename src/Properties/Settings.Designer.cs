@@ -288,7 +288,8 @@ namespace ScreenGrabber.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("PrintScreen")]
+        [global::System.Configuration.DefaultSettingValueAttribute("<Keys>PrintScreen</Keys>")]
+        [global::System.Configuration.SettingsSerializeAsAttribute(global::System.Configuration.SettingsSerializeAs.Xml)]
         public global::System.Windows.Forms.Keys keySelective {
             get {
                 return ((global::System.Windows.Forms.Keys)(this["keySelective"]));
@@ -300,7 +301,8 @@ namespace ScreenGrabber.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("PrintScreen")]
+        [global::System.Configuration.DefaultSettingValueAttribute("<Keys>PrintScreen</Keys>")]
+        [global::System.Configuration.SettingsSerializeAsAttribute(global::System.Configuration.SettingsSerializeAs.Xml)]
         public global::System.Windows.Forms.Keys keyScreen {
             get {
                 return ((global::System.Windows.Forms.Keys)(this["keyScreen"]));
@@ -312,7 +314,8 @@ namespace ScreenGrabber.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("PrintScreen")]
+        [global::System.Configuration.DefaultSettingValueAttribute("<Keys>PrintScreen</Keys>")]
+        [global::System.Configuration.SettingsSerializeAsAttribute(global::System.Configuration.SettingsSerializeAs.Xml)]
         public global::System.Windows.Forms.Keys keyWindow {
             get {
                 return ((global::System.Windows.Forms.Keys)(this["keyWindow"]));
@@ -324,7 +327,8 @@ namespace ScreenGrabber.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("PrintScreen")]
+        [global::System.Configuration.DefaultSettingValueAttribute("<Keys>PrintScreen</Keys>")]
+        [global::System.Configuration.SettingsSerializeAsAttribute(global::System.Configuration.SettingsSerializeAs.Xml)]
         public global::System.Windows.Forms.Keys keyVideo {
             get {
                 return ((global::System.Windows.Forms.Keys)(this["keyVideo"]));

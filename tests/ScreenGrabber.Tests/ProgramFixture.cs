@@ -27,7 +27,11 @@ namespace ScreenGrabber.Tests
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Desktop);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Data);
             Properties.Settings.Default.Reset();
-            var ui = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
+            var ui = new Thread(() =>
+            {
+                try { typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }); }
+                catch (Exception e) { Console.Error.WriteLine("Program.Main ended: " + e); }
+            });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
