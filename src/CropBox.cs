@@ -98,6 +98,8 @@ namespace ScreenGrabber
 			this.Bounds = Rectangle.FromLTRB(l, t, r, b);
 		}
 		
+		// DialogResult ends the ShowDialog of DrawForm; under Mono a Close() of this box, which DrawForm
+		// showed once before, leaves the modal loop running and DrawForm disabled.
 		void CropBox_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Enter)
@@ -115,7 +117,8 @@ namespace ScreenGrabber
 		{
 			Rectangle area = new Rectangle(Left + MARGIN, Top + MARGIN, Width - 2 * MARGIN, Height - 2 * MARGIN);
 			
-			// The box is hidden first, and the windows under it get a moment to repaint.
+			// The box is hidden first (DoEvents sends that to the display at once), and the windows
+			// under it get a moment to repaint.
 			this.Hide();
 			Application.DoEvents();
 			Thread.Sleep(200);

@@ -1,17 +1,14 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ScreenGrabber
 {
 	/// <summary>
-	/// Highlight WindowWorker moves over the element under the pointer: a coloured frame along the
-	/// form's edges, see-through inside (a Region hole), so the element stays visible.
+	/// Highlight WindowWorker moves over the element under the pointer: a see-through tint that
+	/// the pointer, the clicks and the element lookups go through.
 	/// </summary>
 	public class ScreenBlocker : Form
 	{
-		const int FRAME = 4;
-		
 		//START Designer Code
 		protected override void Dispose(bool disposing)
 		{
@@ -34,7 +31,7 @@ namespace ScreenGrabber
 			this.ClientSize = new System.Drawing.Size(100, 100);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Name = "ScreenBlocker";
-			this.Opacity = 0.5D;
+			this.Opacity = 0.3D;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "ScreenBlocker";
@@ -52,13 +49,16 @@ namespace ScreenGrabber
 			InitializeComponent();
 		}
 		
-		protected override void OnSizeChanged(EventArgs e)
+		protected override CreateParams CreateParams
 		{
-			// Only the frame is kept, so the pointer and the clicks go through to the element inside.
-			Region frame = new Region(new Rectangle(0, 0, Width, Height));
-			frame.Exclude(new Rectangle(FRAME, FRAME, Width - 2 * FRAME, Height - 2 * FRAME));
-			this.Region = frame;
-			base.OnSizeChanged(e);
+			get
+			{
+				const int WS_EX_TRANSPARENT = 0x20;
+				CreateParams cp = base.CreateParams;
+				// With the layered style Opacity gives, hit tests pass through to the window below.
+				cp.ExStyle |= WS_EX_TRANSPARENT;
+				return cp;
+			}
 		}
 	}
 }

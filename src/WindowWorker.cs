@@ -34,9 +34,17 @@ namespace ScreenGrabber
 			while (!shouldstop)
 			{
 				DrawRectangle();
+				// This thread has no message loop: the highlight (and, on Windows, the mouse hook) gets its
+				// messages here.
+				Application.DoEvents();
 			}
 			
 			mHook.Stop();
+			// The highlight is destroyed (DoEvents sends that to the display at once), and the windows
+			// under it get a moment to repaint before WindowFinder captures them.
+			sc.Dispose();
+			Application.DoEvents();
+			System.Threading.Thread.Sleep(200);
 		}
 		
 		private void mHook_Click(object sender, EventArgs e)
