@@ -472,7 +472,6 @@ namespace ScreenGrabber
         private void hideWindowToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Hide();
-            this.ShowInTaskbar = false;
             notifyIcon1.Visible = true;
         }
         /// <summary>
@@ -489,7 +488,6 @@ namespace ScreenGrabber
             {
                 e.Cancel = true;
                 this.Hide();
-                this.ShowInTaskbar = false;
                 notifyIcon1.Visible = true;
             }
             else

@@ -139,7 +139,7 @@ namespace ScreenGrabber {
 										doc.SelectSingleNode("uploads").RemoveChild(dateNode);
 										treeView1.Nodes.Remove(treeView1.SelectedNode.Parent);
 									} else { 
-										treeView1.Nodes.Remove(treeView1.SelectedNode);
+										treeView1.SelectedNode.Remove();
 									}
 								}
 							}
