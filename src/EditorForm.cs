@@ -182,6 +182,7 @@ namespace ScreenGrabber
             // Initial brush diameter in pixels. penOptions_ChangePenSize replaces it later.
             penSize = 16;
             penBrush = new SolidBrush(penOptions.getColor());
+            myFont = addText1.getFont();
             // (0,0) stands for "no position saved yet", so the window is centred instead.
             if (Properties.Settings.Default.editorFormLoc == new Point(0, 0))
             {
@@ -249,7 +250,6 @@ namespace ScreenGrabber
                 {
                     refresh = true;
                     // Does not start aTimer; mouse and tool handlers switch it on as needed.
-                    aTimer.Enabled = false;
                 };
                 aTimer2.Interval = 17;//60 FPS
 
@@ -394,8 +394,8 @@ namespace ScreenGrabber
             masterList.Add(list);
             croppedImages = null;
             croppedImages = new List<Bitmap>();
-            // The original capture itself becomes stage 0, not a copy of it.
-            croppedImages.Add(screenGrab);
+            // A copy of the original capture becomes stage 0, as undo disposes stage bases.
+            croppedImages.Add(new Bitmap(screenGrab));
             pictureBox1.Invalidate();
         }
 
@@ -588,8 +588,8 @@ namespace ScreenGrabber
                 {
                     // Crop anchor. The selected rectangle runs from here to the moving corner.
                     crop = true;
-                    xText = e.Location.X;
-                    yText = e.Location.Y;
+                    xText = textChoosingPointX = e.Location.X;
+                    yText = textChoosingPointY = e.Location.Y;
                 }
             }
 
@@ -3281,6 +3281,7 @@ namespace ScreenGrabber
             this.panel2.Size = new System.Drawing.Size(1197, 44);
             this.panel2.TabIndex = 5;
             this.panel2.Paint += new System.Windows.Forms.PaintEventHandler(this.panel2_Paint);
+            this.panel2.SizeChanged += new System.EventHandler(this.panel2_SizeChanged);
             // 
             // btnCrop
             // 
@@ -3336,6 +3337,7 @@ namespace ScreenGrabber
             this.checkBoxAddText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.toolTips.SetToolTip(this.checkBoxAddText, "Add Text");
             this.checkBoxAddText.UseVisualStyleBackColor = true;
+            this.checkBoxAddText.CheckedChanged += new System.EventHandler(this.checkBoxAddText_CheckedChanged);
             // 
             // btnClose
             // 
