@@ -330,6 +330,7 @@ namespace ScreenGrabber {
         Image tmp3;
         using (System.IO.MemoryStream mStream = new System.IO.MemoryStream()) {
           mStream.Write(bytesToWrite, 0, bytesToWrite.Count());
+          mStream.Position = 0;
           tmp3 = Image.FromStream(mStream);
         }
         MainForm.Instance.showMessageBox (tmp3, "ftp");

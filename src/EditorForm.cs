@@ -2615,6 +2615,7 @@ namespace ScreenGrabber
                     gifEncoder.Dispose();
                     // The decoded GIF is kept for the failure path, which shows it again to the
                     // user.
+                    stream.Position = 0;
                     gif = Image.FromStream(stream);
                     imageBytes = stream.ToArray();
                     base64 = Convert.ToBase64String(imageBytes);
@@ -2700,6 +2701,7 @@ namespace ScreenGrabber
                         gifEncoder.AddFrame(y, 0, 0, TimeSpan.FromMilliseconds((double)timeElapsed / frameCount));
                     }
                     gifEncoder.Dispose();
+                    stream.Position = 0;
                     gif = Image.FromStream(stream);
                     imageBytes = stream.ToArray();
                     base64 = Convert.ToBase64String(imageBytes);
@@ -2781,6 +2783,7 @@ namespace ScreenGrabber
                     using (var bitmapStream = new System.IO.MemoryStream())
                     {
                         bitmapStream.Write(bytes, 0, bytes.Count());
+                        bitmapStream.Position = 0;
                         bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
                     }
                     MainForm.Instance.showMessageBox(bitmapImage, "ftp");
@@ -2830,6 +2833,7 @@ namespace ScreenGrabber
                     using (var bitmapStream = new System.IO.MemoryStream())
                     {
                         bitmapStream.Write(bytes, 0, bytes.Count());
+                        bitmapStream.Position = 0;
                         bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
                     }
                     // For a still image, a failed upload reopens it in a new editor window with

@@ -350,6 +350,7 @@ namespace ScreenGrabber
                 // locally.
                 MemoryStream mem = new MemoryStream();
                 mem.Write(bytes, 0, bytes.Count<byte>());
+                mem.Position = 0;
                 Image newImage = Image.FromStream(mem);
                 Instance.showMessageBox(newImage, "ftp");
             }
@@ -405,6 +406,7 @@ namespace ScreenGrabber
                     using (MemoryStream mem = new MemoryStream())
                     {
                         mem.Write(bytes, 0, bytes.Count<byte>());
+                        mem.Position = 0;
 
                         // The editor receives a new Bitmap copy, because newImage and its stream
                         // are disposed when these blocks end.
