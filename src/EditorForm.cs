@@ -316,9 +316,10 @@ namespace ScreenGrabber
                     var result = saveFileDialog.ShowDialog();
                     if (result == DialogResult.OK)
                     {
-                        // Image.Save without a format argument chooses the encoder from the
-                        // extension, so picking .jpg in the dialog writes a JPEG.
-                        uploadImage.Save(saveFileDialog.FileName);
+                        // The encoder is chosen from the extension, so picking .jpg in the
+                        // dialog writes a JPEG.
+                        string ext = Path.GetExtension(saveFileDialog.FileName).ToLower();
+                        uploadImage.Save(saveFileDialog.FileName, ext == ".bmp" ? ImageFormat.Bmp : ext == ".jpg" || ext == ".jpeg" ? ImageFormat.Jpeg : ImageFormat.Png);
                         // Forces collection of the large bitmaps before the form closes. This only
                         // frees memory and has no effect on the saved result.
                         GC.Collect();
@@ -355,9 +356,8 @@ namespace ScreenGrabber
                             // remaining output is written out before the stream is read back.
                             gifEncoder.Dispose();
                             stream.Position = 0;
-                            this.uploadImage = Image.FromStream(stream);
+                            File.WriteAllBytes(saveFileDialog.FileName, stream.ToArray());
                         }
-                        uploadImage.Save(saveFileDialog.FileName);
                         uploadImage = null;
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
@@ -427,7 +427,8 @@ namespace ScreenGrabber
                     var result = saveFileDialog.ShowDialog();
                     if (result == DialogResult.OK)
                     {
-                        uploadImage.Save(saveFileDialog.FileName);
+                        string ext = Path.GetExtension(saveFileDialog.FileName).ToLower();
+                        uploadImage.Save(saveFileDialog.FileName, ext == ".bmp" ? ImageFormat.Bmp : ext == ".jpg" || ext == ".jpeg" ? ImageFormat.Jpeg : ImageFormat.Png);
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
                         GC.Collect();
@@ -455,9 +456,8 @@ namespace ScreenGrabber
                             }
                             gifEncoder.Dispose();
                             stream.Position = 0;
-                            this.uploadImage = Image.FromStream(stream);
+                            File.WriteAllBytes(saveFileDialog.FileName, stream.ToArray());
                         }
-                        uploadImage.Save(saveFileDialog.FileName);
                         uploadImage = null;
                         GC.Collect();
                         GC.WaitForPendingFinalizers();

@@ -11,22 +11,31 @@ namespace ScreenGrabber
         public event EventHandler cancelEvent;
         public event EventHandler finishEvent;
 
+        Rectangle[] edges;
+
         /// <summary>
-        /// x, y, width and height are the recorded area in screen coordinates. The form covers the
-        /// area plus a border, with the buttons below it, and its Region cuts the area out, so
-        /// nothing of the form is drawn over the recorded pixels.
+        /// x, y, width and height are the recorded area in screen coordinates. The form is the
+        /// bottom edge with the buttons below it; the top, left and right edges are owned forms.
+        /// No window covers the area (Mono takes a Region only as a paint clip, not a window shape).
         /// </summary>
         public GifCaptureBorder(int x, int y, int width, int height)
         {
             InitializeComponent();
-            int buttonsTop = height + 2 * border;
-            btnFinish.Location = new Point(0, buttonsTop);
-            btnCancel.Location = new Point(btnFinish.Right, buttonsTop);
-            Bounds = new Rectangle(x - border, y - border, Math.Max(width + 2 * border, btnCancel.Right), buttonsTop + btnFinish.Height);
-            Region frame = new Region(new Rectangle(0, 0, width + 2 * border, buttonsTop));
-            frame.Exclude(new Rectangle(border, border, width, height));
-            frame.Union(new Rectangle(0, buttonsTop, btnCancel.Right, btnFinish.Height));
-            Region = frame;
+            btnFinish.Location = new Point(0, border);
+            btnCancel.Location = new Point(btnFinish.Right, border);
+            Bounds = new Rectangle(x - border, y + height, Math.Max(width + 2 * border, btnCancel.Right), border + btnFinish.Height);
+            edges = new[] { new Rectangle(x - border, y - border, width + 2 * border, border), new Rectangle(x - border, y, border, height), new Rectangle(x + width, y, border, height) };
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            foreach (Rectangle r in edges)
+            {
+                Form edge = new Form { FormBorderStyle = FormBorderStyle.None, BackColor = BackColor, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, TopMost = true, Owner = this, Bounds = r };
+                edge.Show();
+                edge.Bounds = r;
+            }
         }
 
         private void btnFinish_Click(object sender, EventArgs e)
