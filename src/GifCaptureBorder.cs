@@ -15,8 +15,9 @@ namespace ScreenGrabber
 
         /// <summary>
         /// x, y, width and height are the recorded area in screen coordinates. The form is the
-        /// bottom edge with the buttons below it; the top, left and right edges are owned forms.
-        /// No window covers the area (Mono takes a Region only as a paint clip, not a window shape).
+        /// bottom edge with the buttons below it; the top, left and right edges are forms of their
+        /// own, closed with it. No window covers the area (Mono takes a Region only as a paint
+        /// clip, not as a window shape).
         /// </summary>
         public GifCaptureBorder(int x, int y, int width, int height)
         {
@@ -32,9 +33,10 @@ namespace ScreenGrabber
             base.OnLoad(e);
             foreach (Rectangle r in edges)
             {
-                Form edge = new Form { FormBorderStyle = FormBorderStyle.None, BackColor = BackColor, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, TopMost = true, Owner = this, Bounds = r };
+                Form edge = new Form { FormBorderStyle = FormBorderStyle.None, BackColor = BackColor, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, TopMost = true, Bounds = r };
                 edge.Show();
                 edge.Bounds = r;
+                FormClosed += delegate { edge.Close(); };
             }
         }
 

@@ -160,6 +160,7 @@ namespace ScreenGrabber.Tests
         {
             Color before = Color.FromArgb(200, 40, 160), after = Color.FromArgb(40, 200, 200);
             var block = p.Block(before, new Rectangle(300, 300, 200, 150));
+            var forms = p.Forms<Form>();
             try
             {
                 p.Call(p.Main, "button2_Click", null, EventArgs.Empty);
@@ -188,9 +189,8 @@ namespace ScreenGrabber.Tests
                 Assert.True(Near(frames[0].GetPixel(80, 55), before, 0), "first " + frames[0].GetPixel(80, 55));
                 Assert.True(Near(frames.Last().GetPixel(80, 55), after, 0), "last " + frames.Last().GetPixel(80, 55));
                 Assert.True(frames.All(f => Near(f.GetPixel(80, 55), before, 0) || Near(f.GetPixel(80, 55), after, 0)));
-                Assert.Empty(p.Forms<GifCaptureBorder>());
-                Assert.Empty(p.Forms<CaptureGif>());
                 p.Call(ed, "btnClose_Click", null, EventArgs.Empty);
+                ProgramFixture.WaitFor(() => !p.Forms<Form>().Except(forms).Any(), 3000);
             }
             finally { p.Ui(() => block.Close()); }
         }
