@@ -37,7 +37,8 @@ namespace ScreenGrabber.Tests
             ui.Start();
             WaitFor(() => MainForm.Instance != null && MainForm.Instance.IsHandleCreated, 20000);
             Main = MainForm.Instance;
-            WaitFor(() => Ui(() => Application.OpenForms.OfType<ScreenGrabberForm>().Any()), 20000);
+            // Under Mono, MainForm's first Show recreates its window, so Invoke can fail for a moment.
+            WaitFor(() => { try { return Ui(() => Application.OpenForms.OfType<ScreenGrabberForm>().Any()); } catch (InvalidOperationException) { return false; } }, 20000);
             Grabber = Ui(() => Application.OpenForms.OfType<ScreenGrabberForm>().First());
         }
 
