@@ -161,6 +161,9 @@ namespace ScreenGrabber
 			if (allProcs.Length > 1)
 			{
 				MessageBox.Show("An Instance of ScreenGrabber is already running.", "Notice", MessageBoxButtons.OK);
+				// Closes the MainForm Program.Main already showed; under Mono its still visible tray icon
+				// would otherwise hang the runtime's shutdown.
+				Application.Exit();
 				// Exits before InitializeComponent, so no tray icon or hotkey is created for the
 				// duplicate instance.
 				Environment.Exit(0);
@@ -178,6 +181,8 @@ namespace ScreenGrabber
 		void ExitItem_Click(object sender, EventArgs e)
 		{
 			DisposeAndUnregister();
+			// MainForm runs in the same program: close it too, so that the program ends.
+			Application.Exit();
 		}
 		
 		
@@ -276,6 +281,8 @@ namespace ScreenGrabber
 		{
 			//We need to set the icon to null to stop the App.DoEvents from erroring out
 			Notif_Icon.Icon = null;
+			// Under Mono a tray icon still visible when the runtime shuts down hangs or crashes it.
+			Notif_Icon.Visible = false;
 			Application.DoEvents();
 			// Unregisters by the same handle and id used at registration.
 			UnregisterHotKey(this.Handle, MYKEYID);
