@@ -168,12 +168,10 @@ namespace ScreenGrabber
 		private void DrawSelection(Point p1, Point p2, bool UseCB)
 		{
 			
-			// Shown at zero opacity first, so positioning and sizing happen on a live but
-			// invisible window.
+			// Placed and sized before it is ever shown: under Mono a shown window resized from this
+			// thread can keep a stale size (the main thread reads its configure events).
 			cb = new CropBox();
 			cb.Opacity = 0.0;
-			
-			cb.Show();
 			
 			p1 = this.PointToScreen(p1);
 			p2 = this.PointToScreen(p2);

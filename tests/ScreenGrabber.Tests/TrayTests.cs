@@ -22,7 +22,7 @@ namespace ScreenGrabber.Tests
         public void G1_CtrlPrintSavesTheScreenUnderTheNextFreeNumber()
         {
             var color = Color.FromArgb(20, 160, 60);
-            var block = p.Block(color, new Rectangle(200, 150, 60, 40));
+            var block = Block(color, new Rectangle(200, 150, 60, 40));
             try
             {
                 for (int press = 0; press < 2; press++)
@@ -46,7 +46,7 @@ namespace ScreenGrabber.Tests
         public void G2_AreaCaptureSavesTheConfirmedAreaAndEscapeSavesNothing()
         {
             var color = Color.FromArgb(40, 60, 200);
-            var block = p.Block(color, new Rectangle(300, 300, 100, 80));
+            var block = Block(color, new Rectangle(300, 300, 100, 80));
             try
             {
                 var before = p.Shots();
@@ -62,8 +62,8 @@ namespace ScreenGrabber.Tests
                 }
                 before = p.Shots();
                 SelectArea("Escape");
-                ProgramFixture.WaitFor(() => p.Forms<CropBox>().Length == 0);
-                ProgramFixture.Xdo("search --onlyvisible --name ^DrawForm$ key --window %1 Escape");
+                ProgramFixture.WaitFor(() => !p.Forms<CropBox>().Any(f => f.Visible));
+                ProgramFixture.Xdo($"key --window {Windows("--name ^DrawForm$").Single()} Escape");
                 ProgramFixture.WaitFor(() => !ProgramFixture.Get<Thread>(p.Grabber, "drawthread").IsAlive);
                 Assert.Equal(before, p.Shots());
             }
@@ -73,17 +73,17 @@ namespace ScreenGrabber.Tests
         /// <summary>Drags from (290,290) to (420,390) on the DrawForm, then sends the key to the CropBox.</summary>
         void SelectArea(string key)
         {
-            ProgramFixture.WaitFor(() => p.Forms<DrawForm>().Any(f => f.Visible) && p.Forms<CropBox>().Length == 0);
+            ProgramFixture.WaitFor(() => p.Forms<DrawForm>().Any(f => f.Visible) && !p.Forms<CropBox>().Any(f => f.Visible));
             ProgramFixture.Xdo("mousemove 290 290 mousedown 1 sleep 0.1 mousemove 350 340 sleep 0.1 mousemove 420 390 sleep 0.1 mouseup 1");
-            ProgramFixture.WaitFor(() => p.Forms<CropBox>().Any(f => f.Modal && f.Visible && f.Bounds == new Rectangle(282, 282, 146, 116)));
-            ProgramFixture.Xdo("search --onlyvisible --name ^CropBox$ key --window %1 " + key);
+            ProgramFixture.WaitFor(() => p.Forms<CropBox>().Any(f => f.Modal && f.Visible && f.Bounds == new Rectangle(282, 282, 146, 116)) && Windows("--name ^CropBox$").Length == 1);
+            ProgramFixture.Xdo($"key --window {Windows("--name ^CropBox$")[0]} {key}");
         }
 
         [Fact]
         public void G3_CopyToClipboardShowsANoticeAndPutsTheScreenOnTheClipboard()
         {
             var color = Color.FromArgb(200, 120, 30);
-            var block = p.Block(color, new Rectangle(250, 500, 60, 40));
+            var block = Block(color, new Rectangle(250, 500, 60, 40));
             try
             {
                 p.Post(p.Grabber, "ClipBoardItem_Click", null, EventArgs.Empty);
@@ -131,16 +131,16 @@ namespace ScreenGrabber.Tests
             var xlogo = Process.Start(new ProcessStartInfo("xlogo", $"-geometry {area.Width}x{area.Height}+{area.X}+{area.Y} -bw 0") { UseShellExecute = false });
             try
             {
-                ProgramFixture.WaitFor(() => Windows("--name ^xlogo$").Select(Geometry).Contains(area));
+                Bitmap drawn = null;
+                ProgramFixture.WaitFor(() => (drawn = Capture(area)).GetPixel(0, 0).ToArgb() == Color.White.ToArgb());
                 ProgramFixture.Xdo($"mousemove {area.X + 20} {area.Y + 20}");
                 var before = p.Shots();
                 Pick(area, 1);
+                using (drawn)
                 using (var shot = p.NewShot(before))
-                using (var screen = new Bitmap(area.Width, area.Height))
                 {
-                    using (var g = Graphics.FromImage(screen)) g.CopyFromScreen(area.Location, Point.Empty, area.Size);
                     Assert.Equal(area.Size, shot.Size);
-                    Assert.Equal(0, Enumerable.Range(0, area.Width * area.Height).Count(i => shot.GetPixel(i % area.Width, i / area.Width) != screen.GetPixel(i % area.Width, i / area.Width)));
+                    Assert.Equal(0, Enumerable.Range(0, area.Width * area.Height).Count(i => shot.GetPixel(i % area.Width, i / area.Width) != drawn.GetPixel(i % area.Width, i / area.Width)));
                 }
                 before = p.Shots();
                 Pick(area, 3);
@@ -149,6 +149,21 @@ namespace ScreenGrabber.Tests
                 Assert.Empty(Windows("--name ^ScreenBlocker$"));
             }
             finally { xlogo.Kill(); xlogo.Dispose(); }
+        }
+
+        /// <summary>The fixture's Block, once it is on the screen.</summary>
+        Form Block(Color color, Rectangle bounds)
+        {
+            var block = p.Block(color, bounds);
+            ProgramFixture.WaitFor(() => { using (var b = Capture(bounds)) return b.GetPixel(bounds.Width / 2, bounds.Height / 2).ToArgb() == color.ToArgb(); });
+            return block;
+        }
+
+        static Bitmap Capture(Rectangle area)
+        {
+            var b = new Bitmap(area.Width, area.Height);
+            using (var g = Graphics.FromImage(b)) g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+            return b;
         }
 
         /// <summary>Starts Pick Window (it holds the UI thread until the click) and clicks once the highlight covers the area.</summary>
@@ -167,7 +182,7 @@ namespace ScreenGrabber.Tests
                 var first = start();
                 var second = start();
                 ProgramFixture.WaitFor(() => Windows("--name ^Notice$").Any(), 20000);
-                ProgramFixture.Xdo("search --onlyvisible --name ^Notice$ key --window %1 Return");
+                ProgramFixture.Xdo($"key --window {Windows("--name ^Notice$").Single()} Return");
                 Assert.True(second.WaitForExit(15000));
                 Assert.Equal(0, second.ExitCode);
                 Assert.False(first.HasExited);
