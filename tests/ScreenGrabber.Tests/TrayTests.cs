@@ -25,6 +25,8 @@ namespace ScreenGrabber.Tests
             var block = Block(color, new Rectangle(200, 150, 60, 40));
             try
             {
+                // A capture that hid its overlay can leave the X keyboard focus on None, where no key arrives.
+                ProgramFixture.Xdo("windowfocus --sync " + p.Ui(() => block.Handle));
                 for (int press = 0; press < 2; press++)
                 {
                     var before = p.Shots();
