@@ -116,6 +116,7 @@ namespace ScreenGrabber.Tests
         public void Dispose()
         {
             try { Ui(() => Application.Exit()); } catch (Exception) { }
+            try { Directory.Delete(Desktop, true); Directory.Delete(Data, true); } catch (IOException) { }
         }
     }
 
