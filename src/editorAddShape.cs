@@ -9,7 +9,7 @@ namespace ScreenGrabber
     /// fill colours, and the outline width. It raises no events; EditorForm reads it when a shape
     /// is drawn.
     /// </summary>
-    public partial class editorAddShape : UserControl
+    public partial class editorAddShape : EditorPanel
     {
         /// <summary>
         /// The names EditorForm compares against, in the order of the list's entries.
@@ -70,29 +70,6 @@ namespace ScreenGrabber
             {
                 button.BackColor = colorDialog1.Color;
             }
-        }
-
-        // A press on a label counts as a press on the panel, so EditorForm can drag the panel by
-        // it. The position is moved into the panel's coordinates.
-        private void label_MouseDown(object sender, MouseEventArgs e)
-        {
-            OnMouseDown(toPanel(sender, e));
-        }
-
-        private void label_MouseMove(object sender, MouseEventArgs e)
-        {
-            OnMouseMove(toPanel(sender, e));
-        }
-
-        private void label_MouseUp(object sender, MouseEventArgs e)
-        {
-            OnMouseUp(toPanel(sender, e));
-        }
-
-        private MouseEventArgs toPanel(object sender, MouseEventArgs e)
-        {
-            Control c = (Control)sender;
-            return new MouseEventArgs(e.Button, e.Clicks, e.X + c.Left, e.Y + c.Top, e.Delta);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace ScreenGrabber
     /// colour, and the OK and Cancel buttons. EditorForm reads the values when the matching event
     /// is raised; the size and brush it also reads on every mouse move.
     /// </summary>
-    public partial class editorAddText : UserControl
+    public partial class editorAddText : EditorPanel
     {
         public event EventHandler ChangeMyText;
         public event EventHandler OKButtonHit;
@@ -121,29 +121,6 @@ namespace ScreenGrabber
         private void checkStyle_CheckedChanged(object sender, EventArgs e)
         {
             ChangeFontStyle?.Invoke(this, EventArgs.Empty);
-        }
-
-        // A press on a label counts as a press on the panel, so EditorForm can drag the panel by
-        // it. The position is moved into the panel's coordinates.
-        private void label_MouseDown(object sender, MouseEventArgs e)
-        {
-            OnMouseDown(toPanel(sender, e));
-        }
-
-        private void label_MouseMove(object sender, MouseEventArgs e)
-        {
-            OnMouseMove(toPanel(sender, e));
-        }
-
-        private void label_MouseUp(object sender, MouseEventArgs e)
-        {
-            OnMouseUp(toPanel(sender, e));
-        }
-
-        private MouseEventArgs toPanel(object sender, MouseEventArgs e)
-        {
-            Control c = (Control)sender;
-            return new MouseEventArgs(e.Button, e.Clicks, e.X + c.Left, e.Y + c.Top, e.Delta);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace ScreenGrabber
     /// Pen page of the editor's floating panel: colour, pen or highlighter, and brush size.
     /// EditorForm reads the values when the matching event is raised.
     /// </summary>
-    public partial class editorPenOptions : UserControl
+    public partial class editorPenOptions : EditorPanel
     {
         public event EventHandler ChangeColor;
         public event EventHandler ChangePenMode;
@@ -59,29 +59,6 @@ namespace ScreenGrabber
         private void penSize_ValueChanged(object sender, EventArgs e)
         {
             ChangePenSize?.Invoke(this, EventArgs.Empty);
-        }
-
-        // A press on the label counts as a press on the panel, so EditorForm can drag the panel
-        // by it. The position is moved into the panel's coordinates.
-        private void label_MouseDown(object sender, MouseEventArgs e)
-        {
-            OnMouseDown(toPanel(sender, e));
-        }
-
-        private void label_MouseMove(object sender, MouseEventArgs e)
-        {
-            OnMouseMove(toPanel(sender, e));
-        }
-
-        private void label_MouseUp(object sender, MouseEventArgs e)
-        {
-            OnMouseUp(toPanel(sender, e));
-        }
-
-        private MouseEventArgs toPanel(object sender, MouseEventArgs e)
-        {
-            Control c = (Control)sender;
-            return new MouseEventArgs(e.Button, e.Clicks, e.X + c.Left, e.Y + c.Top, e.Delta);
         }
     }
 }
