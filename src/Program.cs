@@ -14,8 +14,9 @@ namespace ScreenGrabber
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			ScreenGrabberForm grabber = new ScreenGrabberForm();
 			new MainForm().Show();
-			Application.Run(new ScreenGrabberForm());
+			Application.Run(grabber);
 		}
 	}
 

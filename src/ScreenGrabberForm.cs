@@ -161,9 +161,6 @@ namespace ScreenGrabber
 			if (allProcs.Length > 1)
 			{
 				MessageBox.Show("An Instance of ScreenGrabber is already running.", "Notice", MessageBoxButtons.OK);
-				// Closes the MainForm Program.Main already showed; under Mono its still visible tray icon
-				// would otherwise hang the runtime's shutdown.
-				Application.Exit();
 				// Exits before InitializeComponent, so no tray icon or hotkey is created for the
 				// duplicate instance.
 				Environment.Exit(0);

@@ -179,16 +179,32 @@ namespace ScreenGrabber.Tests
         [Fact]
         public void S2_SecondStartShowsTheNoticeAndExits()
         {
-            WithChildren(start =>
+            // The first copy takes over Ctrl+PrintScreen from the test's own program for the test.
+            Func<string, object[], object> user32 = (name, args) => typeof(ScreenGrabberForm).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            p.Ui(() => user32("UnregisterHotKey", new object[] { p.Grabber.Handle, 0 }));
+            try
             {
-                var first = start();
-                var second = start();
-                ProgramFixture.WaitFor(() => Windows("--name ^Notice$").Any(), 20000);
-                ProgramFixture.Xdo($"key --window {Windows("--name ^Notice$").Single()} Return");
-                Assert.True(second.WaitForExit(15000));
-                Assert.Equal(0, second.ExitCode);
-                Assert.False(first.HasExited);
-            });
+                var mains = Windows("--name \"^Screen Grabber$\"");
+                WithChildren(start =>
+                {
+                    var first = start();
+                    string main = null;
+                    ProgramFixture.WaitFor(() => (main = Windows("--name \"^Screen Grabber$\"").Except(mains).SingleOrDefault()) != null, 20000);
+                    mains = Windows("--name \"^Screen Grabber$\"");
+                    var second = start();
+                    ProgramFixture.WaitFor(() => Windows("--name ^Notice$").Any(), 20000);
+                    Assert.Empty(Windows("--name \"^Screen Grabber$\"").Except(mains));
+                    ProgramFixture.Xdo($"key --window {Windows("--name ^Notice$").Single()} Return");
+                    Assert.True(second.WaitForExit(15000));
+                    Assert.Equal(0, second.ExitCode);
+                    Assert.False(first.HasExited);
+                    var desktop = first.StartInfo.EnvironmentVariables["XDG_DESKTOP_DIR"];
+                    ProgramFixture.Xdo("windowfocus --sync " + main);
+                    ProgramFixture.Xdo("key ctrl+Print");
+                    ProgramFixture.WaitFor(() => Directory.GetFiles(desktop, "SG_SCREENSHOT *.png").Any());
+                });
+            }
+            finally { p.Ui(() => user32("RegisterHotKey", new object[] { p.Grabber.Handle, 0, 2, Keys.Snapshot })); }
         }
 
         [Fact]
