@@ -595,7 +595,7 @@ namespace ScreenGrabber
 
             // A right click during a freehand stroke closes the stroke as a history entry and then
             // runs undo, which removes that entry and redraws the image without it.
-            if (e.Button == MouseButtons.Right && isMouseDown)
+            if ((e.Button & MouseButtons.Right) != 0 && isMouseDown)
             {
                 if (checkBoxDraw.Checked)
                 {
@@ -622,7 +622,7 @@ namespace ScreenGrabber
                     }
                 }
             }
-            if (e.Button == MouseButtons.Right)
+            if ((e.Button & MouseButtons.Right) != 0)
             {
                 // A right click cancels an active crop selection and clears its overlay.
                 if (crop)

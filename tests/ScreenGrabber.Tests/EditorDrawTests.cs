@@ -60,6 +60,9 @@ namespace ScreenGrabber.Tests
             p.Call(f, "pictureBox1_Mouse" + what, Pb(f), new MouseEventArgs(b, 1, x, y, 0));
         }
 
+        /// <summary>A right press while the left button is held, as Mono reports it: every button that is down.</summary>
+        const MouseButtons RightDuringDrag = MouseButtons.Left | MouseButtons.Right;
+
         void Click(EditorForm f, int x, int y)
         {
             foreach (var what in new[] { "Move", "Down", "Up" }) Mouse(f, what, x, y);
@@ -177,7 +180,7 @@ namespace ScreenGrabber.Tests
             Check(pen, "radioPen");
             Mouse(f, "Down", 40, 200);
             Mouse(f, "Move", 160, 200);
-            Mouse(f, "Down", 160, 200, MouseButtons.Right);
+            Mouse(f, "Down", 160, 200, RightDuringDrag);
             Mouse(f, "Up", 160, 200, MouseButtons.Right);
 
             var b = Composed(f);
@@ -267,13 +270,13 @@ namespace ScreenGrabber.Tests
             p.Ui(() => Get<ListBox>(s, "listShapes").SelectedIndex = 0);
             Mouse(f, "Down", 100, 100);
             Mouse(f, "Move", 200, 200);
-            Mouse(f, "Down", 200, 200, MouseButtons.Right);
+            Mouse(f, "Down", 200, 200, RightDuringDrag);
             Mouse(f, "Up", 200, 200);
             Same(Original(), Composed(f));
         }
 
         [Fact]
-        public void E4_CropKeepsTheDraggedArea_AClickWithoutDragKeepsIt()
+        public void E4_CropKeepsTheDraggedArea_AClickWithoutDragOrARightClickKeepsIt()
         {
             var f = Open();
             Check(f, "btnCrop");
@@ -283,6 +286,8 @@ namespace ScreenGrabber.Tests
             Px(Green, b, 15, 15);
             Px(White, b, 80, 5);
             Click(f, 5, 5);
+            Assert.Equal(new Size(100, 45), Composed(f).Size);
+            Drag(f, 10, 10, 50, 30, () => Mouse(f, "Down", 50, 30, RightDuringDrag));
             Assert.Equal(new Size(100, 45), Composed(f).Size);
         }
 
