@@ -1156,6 +1156,8 @@ namespace ScreenGrabber
                     imgurCM.MenuItems.Add("Copy", new System.EventHandler(copyURL_onClick));
                     imgurLinks.ContextMenu = imgurCM;
                 }
+                else
+                    imgurLinks.ContextMenu = null;
             } 
         }
 

@@ -197,6 +197,8 @@ namespace ScreenGrabber.Tests
                 p.Call(p.Main, "imgurLinks_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, row.X + 5, row.Y + 5, 0));
                 p.Ui(() => list.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Copy").PerformClick());
                 Assert.Equal(link, p.Ui(() => Clipboard.GetText()));
+                p.Call(p.Main, "imgurLinks_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, row.X + 5, p.Ui(() => list.GetItemRectangle(list.Items.Count - 1).Bottom) + 2, 0));
+                Assert.Null(p.Ui(() => list.ContextMenu));
             }
             finally { p.Ui(() => list.Items.Remove(link)); }
         }
