@@ -167,9 +167,9 @@ namespace ScreenGrabber {
       
       Bitmap bitmap = Bitmap.FromHbitmap(hBitmap);
       // Each frame is resized to newWidth x newHeight here. The first Bitmap from FromHbitmap is
-      // dropped without being disposed.
-      bitmap = new Bitmap(bitmap, newWidth, newHeight);
-      bitmapList.Add (bitmap);
+      // disposed once the resized copy is in the list.
+      bitmapList.Add (new Bitmap(bitmap, newWidth, newHeight));
+      bitmap.Dispose();
       bitmap = null;
       
       SelectObject(hdcDest, hOld);
@@ -271,11 +271,11 @@ namespace ScreenGrabber {
         using (var encoder = new GifEncoder(memoryStream))
         {
           foreach (var frame in bitmapList) {
-            var temp33 = new Bitmap(frame);
             // Every frame gets the same delay: the measured capture time divided by the frame
             // count. Example: 5000 ms over 100 frames gives 50 ms per frame. This keeps playback
             // at the recorded speed even when ticks run late.
-            encoder.AddFrame(temp33, frameDelay: TimeSpan.FromMilliseconds(s1.ElapsedMilliseconds / (double)bitmapList.Count));
+            using (var temp33 = new Bitmap(frame))
+              encoder.AddFrame(temp33, frameDelay: TimeSpan.FromMilliseconds(s1.ElapsedMilliseconds / (double)bitmapList.Count));
           }
           encoder.Dispose();
           memoryStream.Position = 0;
@@ -326,13 +326,12 @@ namespace ScreenGrabber {
         MainForm.Instance.showUploadProgress ("gif", false, false);
 
         // On any failure the encoded GIF is loaded back into an Image, so the message box can
-        // offer the capture instead of losing it.
+        // offer the capture instead of losing it. The stream stays open as long as the Image.
         Image tmp3;
-        using (System.IO.MemoryStream mStream = new System.IO.MemoryStream()) {
-          mStream.Write(bytesToWrite, 0, bytesToWrite.Count());
-          mStream.Position = 0;
-          tmp3 = Image.FromStream(mStream);
-        }
+        System.IO.MemoryStream mStream = new System.IO.MemoryStream();
+        mStream.Write(bytesToWrite, 0, bytesToWrite.Count());
+        mStream.Position = 0;
+        tmp3 = Image.FromStream(mStream);
         MainForm.Instance.showMessageBox (tmp3, "ftp");
       }
     }
@@ -346,16 +345,17 @@ namespace ScreenGrabber {
         using (var encoder = new GifEncoder(memoryStream))
         {
           foreach (var frame in bitmapList) {
-            var temp33 = new Bitmap(frame);
             // Same per-frame delay as the FTP path: elapsed milliseconds divided by the number of
             // captured frames.
-            encoder.AddFrame(temp33, frameDelay: TimeSpan.FromMilliseconds(s1.ElapsedMilliseconds / (double)bitmapList.Count));
+            using (var temp33 = new Bitmap(frame))
+              encoder.AddFrame(temp33, frameDelay: TimeSpan.FromMilliseconds(s1.ElapsedMilliseconds / (double)bitmapList.Count));
           }
           encoder.Dispose();
           memoryStream.Position = 0;
           bytesToWrite = memoryStream.ToArray();
           memoryStream.Position = 0;
-          img = Image.FromStream(memoryStream);
+          // The failure path shows img after this block, so it reads from a stream of its own.
+          img = Image.FromStream(new MemoryStream(bytesToWrite));
           base64 = Convert.ToBase64String(bytesToWrite);
         }
       }
@@ -424,7 +424,8 @@ namespace ScreenGrabber {
         e.Graphics.FillRectangle (Brushes.Magenta, curx, cury, width, height);
         // width - 1 and height - 1 keep the outline inside the filled area. DrawRectangle
         // otherwise covers one extra pixel on the right and bottom.
-        e.Graphics.DrawRectangle (new Pen (Color.FromArgb(255, 0, 166, 255)), curx, cury, width - 1, height - 1);
+        using (Pen pen = new Pen (Color.FromArgb(255, 0, 166, 255)))
+          e.Graphics.DrawRectangle (pen, curx, cury, width - 1, height - 1);
         lblDimension.Text = width + "x" + height;
         lblDimension.Location = new Point (curx + width + 5, cury + height - lblDimension.Height);
       }
@@ -514,10 +515,11 @@ namespace ScreenGrabber {
     }
     
     private void captureBorder_cancelEvent (object sender, EventArgs e) {
-      // Cancel drops the frames and stops both timers before closing, so no tick fires against a
-      // null list.
+      // Cancel drops the frames and stops the start-delay timer and both capture timers before
+      // closing, so no tick fires against a null list.
       bitmapList = null;
       // dispose all capture timer line
+      aTimer.Dispose();
       aTimer3.Dispose();
       gifTimer.Dispose();
       // close all windows

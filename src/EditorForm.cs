@@ -192,13 +192,12 @@ namespace ScreenGrabber
             {
                 // A saved position outside the combined desktop (for example, after a monitor has
                 // been unplugged) falls back to centring, so the window does not open off-screen.
-                // The right and bottom limits are compared with Width and Height of the union, not
-                // with its Right and Bottom.
+                // The right and bottom limits are the union's Right and Bottom.
                 if (Properties.Settings.Default.editorFormLoc.X < totalSize.X)
                 {
                     this.CenterToScreen();
                 }
-                else if (Properties.Settings.Default.editorFormLoc.X > totalSize.Width)
+                else if (Properties.Settings.Default.editorFormLoc.X > totalSize.Right)
                 {
                     this.CenterToScreen();
                 }
@@ -206,7 +205,7 @@ namespace ScreenGrabber
                 {
                     this.CenterToScreen();
                 }
-                else if (Properties.Settings.Default.editorFormLoc.Y > totalSize.Height)
+                else if (Properties.Settings.Default.editorFormLoc.Y > totalSize.Bottom)
                 {
                     this.CenterToScreen();
                 }
@@ -1564,8 +1563,11 @@ namespace ScreenGrabber
                     croppedImages.Add(new Bitmap(tempImage));
                     // The overlay is replaced with an empty one, because its contents are now part
                     // of the cropped base.
+                    pictureBox1.Image.Dispose();
                     pictureBox1.Image = new Bitmap(tempImage.Width, tempImage.Height);//clears the image in the pictureBox
+                    pictureBox1.BackgroundImage.Dispose();
                     pictureBox1.BackgroundImage = new Bitmap(tempImage);
+                    tempImage.Dispose();
                     pictureBox1.Invalidate();
                     subList = new List<IDrawObject>();
                     // A new list becomes the current stage. Strokes made before the crop stay in
@@ -1758,6 +1760,8 @@ namespace ScreenGrabber
                 pictureBox1.Image = null;
                 gifList = null;
             }
+            aTimer.Dispose();
+            aTimer2.Dispose();
             addText1.Dispose();
             addShapes1.Dispose();
             penOptions.Dispose();
@@ -1821,7 +1825,8 @@ namespace ScreenGrabber
                 if (showTextString)
                 {
                     Pen boxPen = new Pen(Color.LightBlue, 0.5F);
-                    SizeF siz = e.Graphics.MeasureString(textString, new Font(myFont, (float)fontSize, fontStyle));
+                    Font previewFont = new Font(myFont, (float)fontSize, fontStyle);
+                    SizeF siz = e.Graphics.MeasureString(textString, previewFont);
                     // An empty or missing string still gets a small box (20 wide, font size + 10
                     // high) so the user can see where the text will go and drag it.
                     if(textString == "" || textString == null)
@@ -1837,7 +1842,9 @@ namespace ScreenGrabber
                         height = Convert.ToInt32(siz.Height);
                     }
                     e.Graphics.DrawRectangle(boxPen, new Rectangle(xText, yText - height / 2, width, height));
-                    e.Graphics.DrawString(textString, new Font(myFont, (float)fontSize, fontStyle), fontBrush, xText, yText - height / 2);
+                    e.Graphics.DrawString(textString, previewFont, fontBrush, xText, yText - height / 2);
+                    boxPen.Dispose();
+                    previewFont.Dispose();
                 }
             }
 
@@ -1858,6 +1865,8 @@ namespace ScreenGrabber
                     e.Graphics.FillRectangle(overlayBrush, rect.X, rect.Y + rect.Height, rect.Width, pictureBox1.Image.Height - rect.Y + rect.Height);
                     Brush innerOverlayBrush = new SolidBrush(Color.FromArgb(75, 255, 255, 255));
                     e.Graphics.FillRectangle(innerOverlayBrush, rect.X, rect.Y, rect.Width, rect.Height);
+                    overlayBrush.Dispose();
+                    innerOverlayBrush.Dispose();
                 }
             }
 
@@ -2614,9 +2623,9 @@ namespace ScreenGrabber
                     }
                     gifEncoder.Dispose();
                     // The decoded GIF is kept for the failure path, which shows it again to the
-                    // user.
+                    // user, so it reads from a stream of its own that outlives this block.
                     stream.Position = 0;
-                    gif = Image.FromStream(stream);
+                    gif = Image.FromStream(new MemoryStream(stream.ToArray()));
                     imageBytes = stream.ToArray();
                     base64 = Convert.ToBase64String(imageBytes);
                 }
@@ -2702,7 +2711,7 @@ namespace ScreenGrabber
                     }
                     gifEncoder.Dispose();
                     stream.Position = 0;
-                    gif = Image.FromStream(stream);
+                    gif = Image.FromStream(new MemoryStream(stream.ToArray()));
                     imageBytes = stream.ToArray();
                     base64 = Convert.ToBase64String(imageBytes);
                 }
@@ -2780,12 +2789,11 @@ namespace ScreenGrabber
                 {
                     MainForm.Instance.showUploadProgress("gif", false, false);
                     Image bitmapImage;
-                    using (var bitmapStream = new System.IO.MemoryStream())
-                    {
-                        bitmapStream.Write(bytes, 0, bytes.Count());
-                        bitmapStream.Position = 0;
-                        bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
-                    }
+                    // The stream stays open as long as the image read from it.
+                    var bitmapStream = new System.IO.MemoryStream();
+                    bitmapStream.Write(bytes, 0, bytes.Count());
+                    bitmapStream.Position = 0;
+                    bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
                     MainForm.Instance.showMessageBox(bitmapImage, "ftp");
                 }
             }
@@ -2830,12 +2838,11 @@ namespace ScreenGrabber
                 {
                     MainForm.Instance.showUploadProgress("image", false, false);
                     Image bitmapImage;
-                    using (var bitmapStream = new System.IO.MemoryStream())
-                    {
-                        bitmapStream.Write(bytes, 0, bytes.Count());
-                        bitmapStream.Position = 0;
-                        bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
-                    }
+                    // The stream stays open as long as the image read from it.
+                    var bitmapStream = new System.IO.MemoryStream();
+                    bitmapStream.Write(bytes, 0, bytes.Count());
+                    bitmapStream.Position = 0;
+                    bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
                     // For a still image, a failed upload reopens it in a new editor window with
                     // the FTP error flag.
                     MainForm.Instance.newForm2(new List<Bitmap>() { new Bitmap(bitmapImage) }, "image", 0, "ftp");

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -163,6 +164,20 @@ namespace ScreenGrabber.Tests
             var forms = p.Forms<Form>();
             try
             {
+                // Cancel before the 250 ms start delay is over: nothing is recorded and no error comes up.
+                p.Call(p.Main, "button2_Click", null, EventArgs.Empty);
+                ProgramFixture.WaitFor(() => p.Forms<CaptureGif>().Any(f => f.Visible));
+                Thread.Sleep(300);
+                ProgramFixture.Xdo("mousemove 320 320 mousedown 1 sleep 0.1 mousemove 400 380 sleep 0.1 mousemove 480 430 sleep 0.1 mouseup 1");
+                ProgramFixture.WaitFor(() => p.Ui(() =>
+                {
+                    var b = Application.OpenForms.OfType<GifCaptureBorder>().FirstOrDefault(f => f.Visible);
+                    if (b != null) typeof(GifCaptureBorder).GetMethod("btnCancel_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(b, new object[] { null, EventArgs.Empty });
+                    return b != null;
+                }));
+                Thread.Sleep(800);
+                Assert.Empty(p.Forms<Form>().Except(forms));
+
                 p.Call(p.Main, "button2_Click", null, EventArgs.Empty);
                 ProgramFixture.WaitFor(() => p.Forms<CaptureGif>().Any(f => f.Visible));
                 Thread.Sleep(300);

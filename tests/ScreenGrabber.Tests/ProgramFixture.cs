@@ -42,9 +42,15 @@ namespace ScreenGrabber.Tests
             Grabber = Ui(() => Application.OpenForms.OfType<ScreenGrabberForm>().First());
         }
 
-        public T Ui<T>(Func<T> f) { return (T)MainForm.Instance.Invoke(f); }
+        /// <summary>Runs f on the UI thread; a UI thread that stopped (the program ended) fails the test instead of hanging it.</summary>
+        public T Ui<T>(Func<T> f)
+        {
+            var call = MainForm.Instance.BeginInvoke(f);
+            if (!call.AsyncWaitHandle.WaitOne(30000)) throw new TimeoutException("the program's UI thread did not answer");
+            return (T)MainForm.Instance.EndInvoke(call);
+        }
 
-        public void Ui(Action a) { MainForm.Instance.Invoke(a); }
+        public void Ui(Action a) { Ui(() => { a(); return 0; }); }
 
         /// <summary>Calls a handler or method of the program by name on the UI thread.</summary>
         public object Call(object target, string name, params object[] args)
