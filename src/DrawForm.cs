@@ -72,6 +72,7 @@ namespace ScreenGrabber
 					// from the form's device context.
 					Point p = new Point(e.X, e.Y);
 					DrawSelection(ptLast, ptOriginal);
+					rc = Rectangle.Empty;
 
 					
 					if (cb != null)
@@ -227,7 +228,9 @@ namespace ScreenGrabber
 			Rectangle rect = RectangleToClient(rc);
 			float[] dashValues = {4, 2, 1, 3};
 			
-			e.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black), 1.5f), rect);
+			using (var brush = new SolidBrush(Color.Black))
+			using (var pen = new Pen(brush, 1.5f))
+				e.Graphics.DrawRectangle(pen, rect);
 			
 			base.OnPaint(e);
 		}

@@ -33,6 +33,7 @@ namespace ScreenGrabber
         int index;
         uploadProgressForm upf;
         bool nomatch = true;
+        readonly object dataLock = new object();
 
         [DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
         static extern bool SetForegroundWindow(IntPtr hWnd);
@@ -105,8 +106,8 @@ namespace ScreenGrabber
             }
 
                     // The capture rectangle is the union of all monitor bounds. For example, two
-                    // 1920x1080 screens side by side give 3840x1080. The copy starts at source 0,0
-                    // of the desktop DC.
+                    // 1920x1080 screens side by side give 3840x1080. The copy starts at the union's
+                    // top-left corner, which is left of or above 0,0 when a monitor lies there.
                     Rectangle bounds = Rectangle.Empty;
                     foreach (Screen screen in Screen.AllScreens)
                     {
@@ -119,7 +120,7 @@ namespace ScreenGrabber
                     IntPtr hOldBmp = SelectObject(hDest, hBmp);
                     // CaptureBlt also copies layered windows. The return value is not checked, so
                     // a failed copy still yields a bitmap of the requested size.
-                    bool b = BitBlt(hDest, 0, 0, bounds.Width, bounds.Height, hSrce, 0, 0, CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt);
+                    bool b = BitBlt(hDest, 0, 0, bounds.Width, bounds.Height, hSrce, bounds.X, bounds.Y, CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt);
            
                     image = Bitmap.FromHbitmap(hBmp);
                     // The original bitmap is selected back into the memory DC before hBmp is
@@ -157,12 +158,12 @@ namespace ScreenGrabber
                     /*Imgur upload*/
                     if (Properties.Settings.Default.uploadTypeIndex == 0)
                     {
-                        // The upload thread reads the shared image field and sets clipboard text.
+                        // The upload thread is handed this capture and sets clipboard text.
                         // The clipboard requires an STA thread, which is why every upload thread
                         // sets its apartment state before Start.
-                        Thread imgurThread = new Thread(uploadTheImage);
+                        Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
                         imgurThread.SetApartmentState(ApartmentState.STA);
-                        imgurThread.Start();
+                        imgurThread.Start(image);
                     }
 
 
@@ -267,9 +268,9 @@ namespace ScreenGrabber
                     {
                         if (Properties.Settings.Default.uploadTypeIndex == 0)
                         {
-                            Thread imgurThread = new Thread(uploadTheImage);
+                            Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
                             imgurThread.SetApartmentState(ApartmentState.STA);
-                            imgurThread.Start();
+                            imgurThread.Start(image);
                         }
                         if (Properties.Settings.Default.uploadTypeIndex == 1)
                         {
@@ -576,7 +577,7 @@ namespace ScreenGrabber
                 ghkVideo = new GlobalHotkey(Properties.Settings.Default.videoMod, Properties.Settings.Default.keyVideo, this);
                 ghkVideo.Register();
             }
-            base.OnLoad(e);
+            base.OnHandleCreated(e);
         }
 
         /// <summary>
@@ -701,17 +702,20 @@ namespace ScreenGrabber
         }
 
         /// <summary>
-        /// Lets another form's capture reach uploadTheImage, which reads the image field.
+        /// Lets another form's capture reach uploadTheImage on an upload thread.
         /// </summary>
         public void uploadImage(Bitmap bmp)
         {
-            image = bmp;
-            Thread imgurThread = new Thread(uploadTheImage);
+            Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
             imgurThread.SetApartmentState(ApartmentState.STA);
-            imgurThread.Start();
+            imgurThread.Start(bmp);
         }
 
-        public void uploadTheImage()
+        /// <summary>
+        /// Runs on an upload thread with the capture its starter handed in, so a newer capture in the
+        /// image field is not touched.
+        /// </summary>
+        public void uploadTheImage(Bitmap image)
         {
             // formImage is an independent copy taken before the using block below disposes image.
             // The failure path hands this copy to the editor.
@@ -821,26 +825,30 @@ namespace ScreenGrabber
         public void TextToBox(string aString)
         {
             string folder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "ScreenGrabber");
-            // nomatch is a field, so it is reset on every call. Otherwise one earlier match would
-            // stop new months from ever getting their own node.
-            nomatch = true;
-            // The list box belongs to the UI thread, and callers run on upload threads, so the
-            // insert is marshalled with Invoke.
-            this.Invoke(new MethodInvoker(() => { imgurLinks.Items.Insert(0, aString); }));
-            if (!Directory.Exists(folder))//Create directory
-                Directory.CreateDirectory(folder);
-            folder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), @"ScreenGrabber\data.xml");
-            // On first use the file is created with an empty uploads root, so the Load below
-            // always finds the root element.
-            if (!File.Exists(folder))
+            // Upload threads can finish at the same time, so they update the list and data.xml one
+            // at a time.
+            lock (dataLock)
             {
-                XmlDocument doc = new XmlDocument();
-                doc.LoadXml("<uploads></uploads>");
-                XmlTextWriter writer = new XmlTextWriter(folder, null);
-                writer.Formatting = Formatting.Indented;
-                doc.Save(writer);
-                writer.Close();
-            }
+                // nomatch is a field, so it is reset on every call. Otherwise one earlier match would
+                // stop new months from ever getting their own node.
+                nomatch = true;
+                // The list box belongs to the UI thread, and callers run on upload threads, so the
+                // insert is marshalled with Invoke.
+                this.Invoke(new MethodInvoker(() => { imgurLinks.Items.Insert(0, aString); }));
+                if (!Directory.Exists(folder))//Create directory
+                    Directory.CreateDirectory(folder);
+                folder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), @"ScreenGrabber\data.xml");
+                // On first use the file is created with an empty uploads root, so the Load below
+                // always finds the root element.
+                if (!File.Exists(folder))
+                {
+                    XmlDocument doc = new XmlDocument();
+                    doc.LoadXml("<uploads></uploads>");
+                    XmlTextWriter writer = new XmlTextWriter(folder, null);
+                    writer.Formatting = Formatting.Indented;
+                    doc.Save(writer);
+                    writer.Close();
+                }
             
                 XDocument dataFile = XDocument.Load(folder);
                 foreach (XElement date in dataFile.Element("uploads").Elements("Date"))
@@ -871,6 +879,7 @@ namespace ScreenGrabber
 
 
                 dataFile.Save(folder);
+            }
         }
 
         public void showMessageBox(Image imageBytes,string uploadType)
@@ -918,6 +927,8 @@ namespace ScreenGrabber
             {
                 if (show)
                 {
+                    // A notice still open from another upload is closed, not left on the screen.
+                    if (upf != null) upf.Close();
                     upf = new uploadProgressForm();
                     upf.Show();
                 }
@@ -937,10 +948,12 @@ namespace ScreenGrabber
                         upf = new uploadProgressForm();
                         upf.setLabels("Upload Complete!");
                         upf.Show();
+                        // The timer closes this notice, not a newer one that upf may hold by then.
+                        uploadProgressForm notice = upf;
                         System.Windows.Forms.Timer aTimer = new System.Windows.Forms.Timer();
                         aTimer.Tick += new EventHandler((object s, EventArgs e) =>
                         {
-                            upf.Close();
+                            notice.Close();
                             aTimer.Stop();
                             aTimer.Dispose();
                         });
@@ -962,10 +975,12 @@ namespace ScreenGrabber
                         upf = new uploadProgressForm();
                         upf.setLabels("Upload Failed!");
                         upf.Show();
+                        // The timer closes this notice, not a newer one that upf may hold by then.
+                        uploadProgressForm notice = upf;
                         System.Windows.Forms.Timer aTimer = new System.Windows.Forms.Timer();
                         aTimer.Tick += new EventHandler((object s, EventArgs e) =>
                         {
-                            upf.Close();
+                            notice.Close();
                             aTimer.Stop();
                             aTimer.Dispose();
                         });
@@ -1054,9 +1069,8 @@ namespace ScreenGrabber
                     if (file.Extension == ".jpg" || file.Extension == ".png" || file.Extension == ".bmp" || file.Extension == ".jpeg")
                     {
 
-                        // Each accepted file overwrites the shared image field. With editing off,
-                        // several dropped files start several upload threads that all read that
-                        // same field.
+                        // Each accepted file overwrites the image field. With editing off, each
+                        // dropped file is handed to an upload thread of its own.
                         image = new Bitmap(file.FullName);
                         if (Properties.Settings.Default.editScreenshot)
                         {
@@ -1073,9 +1087,9 @@ namespace ScreenGrabber
                         }
                         else
                         {
-                            Thread imgurThread = new Thread(uploadTheImage);
+                            Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
                             imgurThread.SetApartmentState(ApartmentState.STA);
-                            imgurThread.Start();
+                            imgurThread.Start(image);
                         }
                     }
                 }
@@ -1105,9 +1119,9 @@ namespace ScreenGrabber
                 }
                 else
                 {
-                    Thread imgurThread = new Thread(uploadTheImage);
+                    Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
                     imgurThread.SetApartmentState(ApartmentState.STA);
-                    imgurThread.Start();
+                    imgurThread.Start(image);
                 }
             }
            

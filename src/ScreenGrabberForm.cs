@@ -246,6 +246,8 @@ namespace ScreenGrabber
 			Graphics g = Graphics.FromImage(bmp);
 			
 			g.CopyFromScreen(0, 0, 0, 0, bmp.Size);			
+			// The bitmap itself stays with the clipboard, which may read it later.
+			g.Dispose();
 			
 			Clipboard.SetImage(bmp);	
 		}
@@ -272,6 +274,8 @@ namespace ScreenGrabber
 			
 			// Saved as PNG on the desktop under the next free numbered name from GetUniqueName.
 			bmp.Save(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), GeneralExtensions.GetUniqueName()), ImageFormat.Png);
+			g.Dispose();
+			bmp.Dispose();
 		}
 		
 		void DisposeAndUnregister()
@@ -292,8 +296,8 @@ namespace ScreenGrabber
 			// Does nothing when the clipboard holds no image.
 			if (Clipboard.ContainsImage())
 			{
-				Image im = Clipboard.GetImage();
-				im.Save(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), GeneralExtensions.GetUniqueName()), ImageFormat.Png);
+				using (Image im = Clipboard.GetImage())
+					im.Save(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), GeneralExtensions.GetUniqueName()), ImageFormat.Png);
 			}
 		}
 			

@@ -54,6 +54,7 @@ namespace ScreenGrabber
 
 			Graphics NewGraphics = Graphics.FromHwnd(IntPtr.Zero);
 			NewGraphics.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(1, Color.White)), 1), element.Current.BoundingRectangle.ToRect());
+			NewGraphics.Dispose();
 			
 			// Bitmap sizes come from truncating the element's bounding rectangle to integers.
 			Bitmap ScreenShot = new Bitmap((int)element.Current.BoundingRectangle.Width, (int)element.Current.BoundingRectangle.Height);
@@ -64,6 +65,8 @@ namespace ScreenGrabber
 			NewGraphics.CopyFromScreen((int)element.Current.BoundingRectangle.X, (int)element.Current.BoundingRectangle.Y, 0, 0, ScreenShot.Size);			
 			
 			ScreenShot.Save(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), GeneralExtensions.GetUniqueName()), ImageFormat.Png);
+			NewGraphics.Dispose();
+			ScreenShot.Dispose();
 						
     	}
         

@@ -72,19 +72,20 @@ namespace ScreenGrabber
 			{
 				Cursor.Current = Cursors.Default;
 				
-				Graphics NewGraphics = Graphics.FromHwnd(IntPtr.Zero);
+				using (Graphics NewGraphics = Graphics.FromHwnd(IntPtr.Zero))
+				{
+					System.Windows.Point pt = Cursor.Position.ToPoint();
+					
+					// FromPoint can throw, for example when the element disappears; the catch keeps
+					// the loop running.
+					var element = AutomationElement.FromPoint(pt);
 				
-				System.Windows.Point pt = Cursor.Position.ToPoint();
-				
-				// FromPoint can throw, for example when the element disappears; the catch keeps
-				// the loop running.
-				var element = AutomationElement.FromPoint(pt);
-			
-				System.Windows.Rect theROI = element.Current.BoundingRectangle;
-				
-				// Sizes are truncated from the element's double-precision bounds.
-				sc.Location = new Point((int)theROI.X, (int)theROI.Y);
-				sc.Size = new Size((int)theROI.Width, (int)theROI.Height);
+					System.Windows.Rect theROI = element.Current.BoundingRectangle;
+					
+					// Sizes are truncated from the element's double-precision bounds.
+					sc.Location = new Point((int)theROI.X, (int)theROI.Y);
+					sc.Size = new Size((int)theROI.Width, (int)theROI.Height);
+				}
 				
 			}
 			catch(Exception ex)

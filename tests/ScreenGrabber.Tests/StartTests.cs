@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,6 +20,17 @@ namespace ScreenGrabber.Tests
             Assert.True(p.Ui(() => p.Main.Visible));
             Assert.True(p.Ui(() => ProgramFixture.Get<NotifyIcon>(p.Grabber, "Notif_Icon").Visible));
             Assert.True(p.Ui(() => MainForm.Notifier.Visible));
+
+            // A new window handle goes through the Form's own handle setup, which raises HandleCreated.
+            int created = 0;
+            EventHandler onCreated = (o, e) => created++;
+            p.Ui(() =>
+            {
+                p.Main.HandleCreated += onCreated;
+                typeof(Control).GetMethod("RecreateHandle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Main, null);
+                p.Main.HandleCreated -= onCreated;
+            });
+            Assert.Equal(1, created);
         }
 
         [Fact]

@@ -235,6 +235,28 @@ namespace ScreenGrabber.Tests
                 Assert.EndsWith(".png", file);
                 using (var stored = new Bitmap(file)) AssertPixels(shot, stored);
             }
+
+            // Files dropped together with editing off are each uploaded as themselves.
+            s.editScreenshot = false;
+            var colors = new[] { Color.Red, Color.Blue };
+            var dropped = Frames(colors).Select((b, i) =>
+            {
+                var f = Path.Combine(Path.GetTempPath(), "sg-drop-" + i + "-" + Guid.NewGuid().ToString("N") + ".png");
+                using (b) b.Save(f, ImageFormat.Png);
+                return f;
+            }).ToArray();
+            try
+            {
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, dropped), 0, 0, 0, DragDropEffects.All, DragDropEffects.Move);
+                p.Call(p.Main, "groupBox3_DragDrop", ProgramFixture.Get<GroupBox>(p.Main, "groupBox3"), drop);
+                ProgramFixture.WaitFor(() => p.Ui(() => links.Items.Count) == linksBefore + 3, 30000);
+                var stored = p.Ui(() => links.Items.Cast<string>().Take(2).ToArray()).Select(l =>
+                {
+                    using (var b = new Bitmap(Path.Combine(folder, l.Substring(l.LastIndexOf('/') + 1)))) return b.GetPixel(20, 15).ToArgb();
+                });
+                Assert.Equal(colors.Select(c => c.ToArgb()).OrderBy(c => c), stored.OrderBy(c => c));
+            }
+            finally { foreach (var f in dropped) File.Delete(f); }
         }
 
         [Fact]
