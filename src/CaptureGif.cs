@@ -327,11 +327,7 @@ namespace ScreenGrabber {
 
         // On any failure the encoded GIF is loaded back into an Image, so the message box can
         // offer the capture instead of losing it. The stream stays open as long as the Image.
-        Image tmp3;
-        System.IO.MemoryStream mStream = new System.IO.MemoryStream();
-        mStream.Write(bytesToWrite, 0, bytesToWrite.Count());
-        mStream.Position = 0;
-        tmp3 = Image.FromStream(mStream);
+        Image tmp3 = Image.FromStream(new System.IO.MemoryStream(bytesToWrite));
         MainForm.Instance.showMessageBox (tmp3, "ftp");
       }
     }
@@ -353,7 +349,6 @@ namespace ScreenGrabber {
           encoder.Dispose();
           memoryStream.Position = 0;
           bytesToWrite = memoryStream.ToArray();
-          memoryStream.Position = 0;
           // The failure path shows img after this block, so it reads from a stream of its own.
           img = Image.FromStream(new MemoryStream(bytesToWrite));
           base64 = Convert.ToBase64String(bytesToWrite);

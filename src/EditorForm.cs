@@ -2624,9 +2624,8 @@ namespace ScreenGrabber
                     gifEncoder.Dispose();
                     // The decoded GIF is kept for the failure path, which shows it again to the
                     // user, so it reads from a stream of its own that outlives this block.
-                    stream.Position = 0;
-                    gif = Image.FromStream(new MemoryStream(stream.ToArray()));
                     imageBytes = stream.ToArray();
+                    gif = Image.FromStream(new MemoryStream(imageBytes));
                     base64 = Convert.ToBase64String(imageBytes);
                 }
                 if (Properties.Settings.Default.uploadTypeIndex == 0)
@@ -2710,9 +2709,8 @@ namespace ScreenGrabber
                         gifEncoder.AddFrame(y, 0, 0, TimeSpan.FromMilliseconds((double)timeElapsed / frameCount));
                     }
                     gifEncoder.Dispose();
-                    stream.Position = 0;
-                    gif = Image.FromStream(new MemoryStream(stream.ToArray()));
                     imageBytes = stream.ToArray();
+                    gif = Image.FromStream(new MemoryStream(imageBytes));
                     base64 = Convert.ToBase64String(imageBytes);
                 }
                 if (Properties.Settings.Default.uploadTypeIndex == 0)
@@ -2788,12 +2786,8 @@ namespace ScreenGrabber
                 catch
                 {
                     MainForm.Instance.showUploadProgress("gif", false, false);
-                    Image bitmapImage;
                     // The stream stays open as long as the image read from it.
-                    var bitmapStream = new System.IO.MemoryStream();
-                    bitmapStream.Write(bytes, 0, bytes.Count());
-                    bitmapStream.Position = 0;
-                    bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
+                    Image bitmapImage = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bytes));
                     MainForm.Instance.showMessageBox(bitmapImage, "ftp");
                 }
             }
@@ -2837,12 +2831,8 @@ namespace ScreenGrabber
                 catch
                 {
                     MainForm.Instance.showUploadProgress("image", false, false);
-                    Image bitmapImage;
                     // The stream stays open as long as the image read from it.
-                    var bitmapStream = new System.IO.MemoryStream();
-                    bitmapStream.Write(bytes, 0, bytes.Count());
-                    bitmapStream.Position = 0;
-                    bitmapImage = System.Drawing.Image.FromStream(bitmapStream);
+                    Image bitmapImage = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bytes));
                     // For a still image, a failed upload reopens it in a new editor window with
                     // the FTP error flag.
                     MainForm.Instance.newForm2(new List<Bitmap>() { new Bitmap(bitmapImage) }, "image", 0, "ftp");

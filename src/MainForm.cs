@@ -158,12 +158,9 @@ namespace ScreenGrabber
                     /*Imgur upload*/
                     if (Properties.Settings.Default.uploadTypeIndex == 0)
                     {
-                        // The upload thread is handed this capture and sets clipboard text.
-                        // The clipboard requires an STA thread, which is why every upload thread
-                        // sets its apartment state before Start.
-                        Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
-                        imgurThread.SetApartmentState(ApartmentState.STA);
-                        imgurThread.Start(image);
+                        // uploadImage hands this capture to an STA upload thread, which the
+                        // clipboard text on success requires.
+                        uploadImage(image);
                     }
 
 
@@ -268,9 +265,7 @@ namespace ScreenGrabber
                     {
                         if (Properties.Settings.Default.uploadTypeIndex == 0)
                         {
-                            Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
-                            imgurThread.SetApartmentState(ApartmentState.STA);
-                            imgurThread.Start(image);
+                            uploadImage(image);
                         }
                         if (Properties.Settings.Default.uploadTypeIndex == 1)
                         {
@@ -702,7 +697,7 @@ namespace ScreenGrabber
         }
 
         /// <summary>
-        /// Lets another form's capture reach uploadTheImage on an upload thread.
+        /// Starts the imgur upload of a capture on its own STA thread, which the clipboard needs.
         /// </summary>
         public void uploadImage(Bitmap bmp)
         {
@@ -1087,9 +1082,7 @@ namespace ScreenGrabber
                         }
                         else
                         {
-                            Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
-                            imgurThread.SetApartmentState(ApartmentState.STA);
-                            imgurThread.Start(image);
+                            uploadImage(image);
                         }
                     }
                 }
@@ -1119,9 +1112,7 @@ namespace ScreenGrabber
                 }
                 else
                 {
-                    Thread imgurThread = new Thread(o => uploadTheImage((Bitmap)o));
-                    imgurThread.SetApartmentState(ApartmentState.STA);
-                    imgurThread.Start(image);
+                    uploadImage(image);
                 }
             }
            
