@@ -160,7 +160,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E1_FreeDrawTakesPenSizeColourAndHighlighter_RightClickCancels()
+        public void FreeDrawTakesPenSizeColourAndHighlighter_RightClickCancels()
         {
             var f = Open();
             var pen = Get<editorPenOptions>(f, "penOptions");
@@ -195,7 +195,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E2_TextTakesFontSizeStyleAndColour_DragsAndBurnsIn_CancelDrops()
+        public void TextTakesFontSizeStyleAndColour_DragsAndBurnsIn_CancelDrops()
         {
             var f = Open();
             var t = Get<editorAddText>(f, "addText1");
@@ -231,7 +231,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E3_AllTwentyShapesWithFillModesOutlineAndColours_RightClickCancels()
+        public void AllTwentyShapesWithFillModesOutlineAndColours_RightClickCancels()
         {
             var f = Open();
             var s = Get<editorAddShape>(f, "addShapes1");
@@ -276,7 +276,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E4_CropKeepsTheDraggedArea_AClickWithoutDragOrARightClickKeepsIt()
+        public void CropKeepsTheDraggedArea_AClickWithoutDragOrARightClickKeepsIt()
         {
             var f = Open();
             Check(f, "btnCrop");
@@ -292,7 +292,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E5_UndoStepsBackThroughStrokesShapesAndCropsToTheOriginal_AlsoAfterResetAll()
+        public void UndoStepsBackThroughStrokesShapesAndCropsToTheOriginal_AlsoAfterResetAll()
         {
             var f = Open();
             var orig = Original();
@@ -331,7 +331,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E6_ResetAllDropsStrokesAndCrops()
+        public void ResetAllDropsStrokesAndCrops()
         {
             var f = Open();
             Check(f, "checkBoxDraw");
@@ -343,7 +343,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E7_CtrlCCopiesTheComposedPicture()
+        public void CtrlCCopiesTheComposedPicture()
         {
             var f = Open();
             Check(f, "checkBoxDraw");

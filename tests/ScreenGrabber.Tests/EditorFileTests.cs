@@ -65,7 +65,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E8_SaveAsAStillWritesTheFormatOfItsExtension()
+        public void SaveAsAStillWritesTheFormatOfItsExtension()
         {
             var picture = new Bitmap(200, 120);
             using (var g = Graphics.FromImage(picture))
@@ -92,7 +92,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E8_SaveOfARecordedGifWritesAllItsFrames()
+        public void SaveOfARecordedGifWritesAllItsFrames()
         {
             var colors = new[] { Color.Black, Color.FromArgb(240, 40, 40), Color.FromArgb(40, 200, 80) };
             var ed = Open(colors.Select(c => Solid(c)).ToList(), "gif", 900);
@@ -113,7 +113,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E10_CloseKeepsThePositionForTheNextEditor()
+        public void CloseKeepsThePositionForTheNextEditor()
         {
             var ed = Open(new List<Bitmap> { Solid(Color.Gray) }, "image", 0);
             p.Ui(() => ed.Location = new Point(40, 30));
@@ -140,7 +140,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void E11_AGifEditorPlaysItsFramesOnScreen()
+        public void AGifEditorPlaysItsFramesOnScreen()
         {
             var colors = new[] { Color.FromArgb(250, 0, 0), Color.FromArgb(0, 250, 0), Color.FromArgb(0, 0, 250) };
             var ed = Open(colors.Select(c => Solid(c)).ToList(), "gif", 600);
@@ -157,7 +157,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void M2_RecordGifFromTheMainWindowOpensTheRecordingInTheEditor()
+        public void RecordGifFromTheMainWindowOpensTheRecordingInTheEditor()
         {
             Color before = Color.FromArgb(200, 40, 160), after = Color.FromArgb(40, 200, 200);
             var block = p.Block(before, new Rectangle(300, 300, 200, 150));

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ScreenGrabber.Tests
 {
-    /// <summary>ScreenGrabberForm's tray jobs (G1–G6), the second start (S2) and MainForm's File → Exit (M12).</summary>
+    /// <summary>ScreenGrabberForm's tray jobs, the second start and MainForm's File → Exit.</summary>
     [Collection("Program")]
     public class TrayTests
     {
@@ -19,7 +19,7 @@ namespace ScreenGrabber.Tests
         public TrayTests(ProgramFixture p) { this.p = p; }
 
         [Fact]
-        public void G1_CtrlPrintSavesTheScreenUnderTheNextFreeNumber()
+        public void CtrlPrintSavesTheScreenUnderTheNextFreeNumber()
         {
             var color = Color.FromArgb(20, 160, 60);
             var block = Block(color, new Rectangle(200, 150, 60, 40));
@@ -45,7 +45,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void G2_AreaCaptureSavesTheConfirmedAreaAndEscapeSavesNothing()
+        public void AreaCaptureSavesTheConfirmedAreaAndEscapeSavesNothing()
         {
             var color = Color.FromArgb(40, 60, 200);
             var block = Block(color, new Rectangle(300, 300, 100, 80));
@@ -82,7 +82,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void G3_CopyToClipboardShowsANoticeAndPutsTheScreenOnTheClipboard()
+        public void CopyToClipboardShowsANoticeAndPutsTheScreenOnTheClipboard()
         {
             var color = Color.FromArgb(200, 120, 30);
             var block = Block(color, new Rectangle(250, 500, 60, 40));
@@ -118,7 +118,7 @@ namespace ScreenGrabber.Tests
 
         /// <summary>With an image on the clipboard the job cannot work under Mono (Clipboard.GetImage is null).</summary>
         [Fact]
-        public void G4_ClipboardToDesktopSavesNothingWithoutAnImage()
+        public void ClipboardToDesktopSavesNothingWithoutAnImage()
         {
             p.Ui(() => Clipboard.SetText("no image"));
             var before = p.Shots();
@@ -127,7 +127,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void G5_PickWindowSavesTheClickedWindowAndRightClickCancels()
+        public void PickWindowSavesTheClickedWindowAndRightClickCancels()
         {
             var area = new Rectangle(880, 460, 160, 120);
             var xlogo = Process.Start(new ProcessStartInfo("xlogo", $"-geometry {area.Width}x{area.Height}+{area.X}+{area.Y} -bw 0") { UseShellExecute = false });
@@ -177,7 +177,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void S2_SecondStartShowsTheNoticeAndExits()
+        public void SecondStartShowsTheNoticeAndExits()
         {
             // The first copy takes over Ctrl+PrintScreen from the test's own program for the test.
             Func<string, object[], object> user32 = (name, args) => typeof(ScreenGrabberForm).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
@@ -208,7 +208,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void G6_TrayExitEndsTheProgram()
+        public void TrayExitEndsTheProgram()
         {
             var trayer = Process.Start(new ProcessStartInfo("trayer", "--edge top --align right --widthtype pixel --width 200 --heighttype pixel --height 30") { UseShellExecute = false });
             try
@@ -230,7 +230,7 @@ namespace ScreenGrabber.Tests
         }
 
         [Fact]
-        public void M12_FileExitEndsTheProgram()
+        public void FileExitEndsTheProgram()
         {
             var windows = Windows("--name \"^Screen Grabber$\"");
             WithChildren(start =>
