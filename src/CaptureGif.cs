@@ -17,10 +17,10 @@ namespace ScreenGrabber {
   
   public class CaptureGif : System.Windows.Forms.Form {
 
-    private Timer    aTimer       = new Timer();
+    private Timer    delayTimer   = new Timer();
     private Timer    gifTimer     = new Timer();
-    private Timer    aTimer3      = new Timer();
-    private Stopwatch s1;
+    private Timer    limitTimer   = new Timer();
+    private Stopwatch stopwatch;
     private System.Windows.Media.ScaleTransform sT = new System.Windows.Media.ScaleTransform();
     
     private IContainer components;
@@ -181,12 +181,12 @@ namespace ScreenGrabber {
 
     // CAPTURE TIMER ------------------------------------------
     public void captureTimer (Object o, EventArgs e) {
-      // aTimer fires only once. It gives a 250 ms delay after the selection so the overlay is
+      // delayTimer fires only once. It gives a 250 ms delay after the selection so the overlay is
       // hidden before the first frame is grabbed.
-      s1 = new Stopwatch();
+      stopwatch = new Stopwatch();
       // Stop Coundown Timer
-      aTimer.Stop();
-      aTimer.Dispose();
+      delayTimer.Stop();
+      delayTimer.Dispose();
       
       // ------------- Generate an Image (as Bitmap) in single Screensize
       gifTimer = new Timer();
@@ -197,25 +197,25 @@ namespace ScreenGrabber {
         CaptureScreen();
       };
       gifTimer.Enabled = true;
-      s1.Start();
+      stopwatch.Start();
             
-      aTimer3 = new Timer();
-      aTimer3.Tick += delegate {
-        aTimer3Finish();
+      limitTimer = new Timer();
+      limitTimer.Tick += delegate {
+        finishRecording();
       };
       
       // Recording stops after 5 seconds unless the border raises its finish or cancel event first.
-      aTimer3.Interval = 5000; // 5 seconds
-      aTimer3.Enabled = true;
+      limitTimer.Interval = 5000; // 5 seconds
+      limitTimer.Enabled = true;
       // End Image Generation
     }
     
-    private void aTimer3Finish () {
-      aTimer3.Stop();
+    private void finishRecording () {
+      limitTimer.Stop();
       captureBorder.Close();
-      // s1 is stopped before any reading of ElapsedMilliseconds, so the editor and both encoders
-      // all see the same total duration.
-      s1.Stop();
+      // stopwatch is stopped before any reading of ElapsedMilliseconds, so the editor and both
+      // encoders all see the same total duration.
+      stopwatch.Stop();
       gifTimer.Stop();
       gifTimer.Dispose();
       if (Properties.Settings.Default.editScreenshot == true) {
@@ -223,7 +223,7 @@ namespace ScreenGrabber {
         EditorForm Editor = new EditorForm();
         // The editor gets the frame list itself. This form then drops its reference so that list
         // is no longer kept alive here.
-        Editor.setImage (bitmapList, "gif", s1.ElapsedMilliseconds);
+        Editor.setImage (bitmapList, "gif", stopwatch.ElapsedMilliseconds);
         Editor.Show();
         Editor.BringToFront();
         bitmapList = null;
@@ -245,7 +245,7 @@ namespace ScreenGrabber {
       }
       else {
         EditorForm Editor = new EditorForm();
-        Editor.setImage (bitmapList, "gif", s1.ElapsedMilliseconds);
+        Editor.setImage (bitmapList, "gif", stopwatch.ElapsedMilliseconds);
         Editor.Show();
         Editor.BringToFront();
         bitmapList = null;
@@ -255,9 +255,9 @@ namespace ScreenGrabber {
       GC.WaitForPendingFinalizers();
       GC.Collect();
       // ----------------------------------------------
-      aTimer3.Dispose();
+      limitTimer.Dispose();
       // Closing this form raises onCloseEvent through FormClosed. The upload threads read
-      // bitmapList and s1 afterwards, so those fields must stay set in the upload branches.
+      // bitmapList and stopwatch afterwards, so those fields must stay set in the upload branches.
       this.Close();
     }
 
@@ -274,8 +274,8 @@ namespace ScreenGrabber {
             // Every frame gets the same delay: the measured capture time divided by the frame
             // count. Example: 5000 ms over 100 frames gives 50 ms per frame. This keeps playback
             // at the recorded speed even when ticks run late.
-            using (var temp33 = new Bitmap(frame))
-              encoder.AddFrame(temp33, frameDelay: TimeSpan.FromMilliseconds(s1.ElapsedMilliseconds / (double)bitmapList.Count));
+            using (var frameCopy = new Bitmap(frame))
+              encoder.AddFrame(frameCopy, frameDelay: TimeSpan.FromMilliseconds(stopwatch.ElapsedMilliseconds / (double)bitmapList.Count));
           }
           encoder.Dispose();
           memoryStream.Position = 0;
@@ -287,11 +287,10 @@ namespace ScreenGrabber {
         FtpWebRequest request;
         
         if (Properties.Settings.Default.host.StartsWith("ftp://", true, null) && Properties.Settings.Default.host.EndsWith("/")) { // with prefix and suffix
-          string delimiter = Properties.Settings.Default.host;
-          delimiter = delimiter.TrimEnd('/');
+          string host = Properties.Settings.Default.host.TrimEnd('/');
           // The file name uses the local time down to the second, so two uploads within the same
           // second produce the same name.
-          request = (FtpWebRequest) WebRequest.Create (delimiter + "/" + "ScreenGrabber_" + DateTime.Now.ToString("MMddyyyy_HHmmss") +".gif");
+          request = (FtpWebRequest) WebRequest.Create (host + "/" + "ScreenGrabber_" + DateTime.Now.ToString("MMddyyyy_HHmmss") +".gif");
         }
         else if (Properties.Settings.Default.host.StartsWith("ftp://", true, null) && !Properties.Settings.Default.host.EndsWith("/")) { // with prefix withOUT suffix
           request = (FtpWebRequest) WebRequest.Create(Properties.Settings.Default.host + "/" + "ScreenGrabber_" + DateTime.Now.ToString("MMddyyyy_HHmmss") +".gif");
@@ -327,8 +326,8 @@ namespace ScreenGrabber {
 
         // On any failure the encoded GIF is loaded back into an Image, so the message box can
         // offer the capture instead of losing it. The stream stays open as long as the Image.
-        Image tmp3 = Image.FromStream(new System.IO.MemoryStream(bytesToWrite));
-        MainForm.Instance.showMessageBox (tmp3, "ftp");
+        Image img = Image.FromStream(new System.IO.MemoryStream(bytesToWrite));
+        MainForm.Instance.showMessageBox (img, "ftp");
       }
     }
     
@@ -343,8 +342,8 @@ namespace ScreenGrabber {
           foreach (var frame in bitmapList) {
             // Same per-frame delay as the FTP path: elapsed milliseconds divided by the number of
             // captured frames.
-            using (var temp33 = new Bitmap(frame))
-              encoder.AddFrame(temp33, frameDelay: TimeSpan.FromMilliseconds(s1.ElapsedMilliseconds / (double)bitmapList.Count));
+            using (var frameCopy = new Bitmap(frame))
+              encoder.AddFrame(frameCopy, frameDelay: TimeSpan.FromMilliseconds(stopwatch.ElapsedMilliseconds / (double)bitmapList.Count));
           }
           encoder.Dispose();
           memoryStream.Position = 0;
@@ -377,7 +376,7 @@ namespace ScreenGrabber {
         }
         finally
         {
-          if (w != null) ((IDisposable)w).Dispose();
+          if (w != null) w.Dispose();
         }
         // The first <link> element in the XML response holds the URL of the uploaded image.
         Regex regc = new Regex(".*<link>(.*)</link>.*"); // parsing xml response
@@ -392,8 +391,7 @@ namespace ScreenGrabber {
 
           // for progress
           MainForm.Instance.showUploadProgress ("gif", false, true);
-          String log = string.Concat(url_img);
-          MainForm.Instance.TextToBox (log);
+          MainForm.Instance.TextToBox (url_img);
         }
         else {
           // for progress
@@ -497,10 +495,10 @@ namespace ScreenGrabber {
           captureBorder.cancelEvent += new EventHandler(this.captureBorder_cancelEvent);
           captureBorder.finishEvent += new EventHandler(this.captureBorder_finishEvent);
           Activate();
-          aTimer = new Timer();
-          aTimer.Tick += new EventHandler(captureTimer);          
-          aTimer.Interval = 250; // 0.25 second
-          aTimer.Enabled = true;
+          delayTimer = new Timer();
+          delayTimer.Tick += new EventHandler(captureTimer);          
+          delayTimer.Interval = 250; // 0.25 second
+          delayTimer.Enabled = true;
         }
         else{
           lblDimension.Hide();
@@ -514,8 +512,8 @@ namespace ScreenGrabber {
       // closing, so no tick fires against a null list.
       bitmapList = null;
       // dispose all capture timer line
-      aTimer.Dispose();
-      aTimer3.Dispose();
+      delayTimer.Dispose();
+      limitTimer.Dispose();
       gifTimer.Dispose();
       // close all windows
       captureBorder.Close();
@@ -527,12 +525,12 @@ namespace ScreenGrabber {
     
     private void captureBorder_finishEvent (object sender, EventArgs e) {
       // dispose all capture timer line
-      aTimer3.Dispose();
+      limitTimer.Dispose();
       gifTimer.Dispose();
       // close all windows
       captureBorder.Close();
       
-      aTimer3Finish ();
+      finishRecording ();
     }
     
     void CaptureGif_KeyDown(object sender, KeyEventArgs e) {
