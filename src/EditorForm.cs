@@ -57,13 +57,13 @@ namespace ScreenGrabber
         /// Handlers switch it on while a gesture is running and off when it ends, so the picture
         /// box is not repainted while idle.
         /// </summary>
-        System.Windows.Forms.Timer aTimer = new System.Windows.Forms.Timer();
+        System.Windows.Forms.Timer previewTimer = new System.Windows.Forms.Timer();
         /// <summary>
         /// In image mode this only raises the refresh flag that throttles dragging of the option
         /// panels. In gif mode it also invalidates the picture box, and each tick then advances one
         /// frame in Paint.
         /// </summary>
-        System.Windows.Forms.Timer aTimer2 = new System.Windows.Forms.Timer();
+        System.Windows.Forms.Timer refreshTimer = new System.Windows.Forms.Timer();
 
         Boolean isMouseDown = false;
         Pen myPen = new Pen(Color.Black,2);
@@ -156,8 +156,8 @@ namespace ScreenGrabber
         Boolean highlighter = false;
         int frameCount;
         /// <summary>
-        /// Set by aTimer2 and cleared by its consumer, so panel dragging moves at most once per
-        /// tick, and in gif mode one frame is shown per tick.
+        /// Set by refreshTimer and cleared by its consumer, so panel dragging moves at most once
+        /// per tick, and in gif mode one frame is shown per tick.
         /// </summary>
         Boolean refresh = false;
         /// <summary>
@@ -238,21 +238,21 @@ namespace ScreenGrabber
                 // translucent over the picture below.
                 pictureBox1.Image = new Bitmap(bitmapList[0].Width, bitmapList[0].Height);
                 pictureBox1.BackgroundImage = new Bitmap(bitmapList[0], bitmapList[0].Width, bitmapList[0].Height);
-                aTimer.Tick += (s, e) =>
+                previewTimer.Tick += (s, e) =>
                 {
                     pictureBox1.Invalidate();
                 };
                 // 17 ms is about 60 repaints a second while a preview is live.
-                aTimer.Interval = 17;//60 FPS
+                previewTimer.Interval = 17;//60 FPS
 
-                aTimer2.Tick += (s, e) => 
+                refreshTimer.Tick += (s, e) => 
                 {
                     refresh = true;
-                    // Does not start aTimer; mouse and tool handlers switch it on as needed.
+                    // Does not start previewTimer; mouse and tool handlers switch it on as needed.
                 };
-                aTimer2.Interval = 17;//60 FPS
+                refreshTimer.Interval = 17;//60 FPS
 
-                aTimer2.Enabled = true;
+                refreshTimer.Enabled = true;
                 // Opens the first crop stage, so masterList[masterList.Count - 1] is valid from
                 // the first stroke.
                 masterList.Add(list);
@@ -277,7 +277,7 @@ namespace ScreenGrabber
                 menuStripEdit.Enabled = false;
                 
 
-                aTimer2.Tick += (s, e) =>
+                refreshTimer.Tick += (s, e) =>
                 {
                     refresh = true;
                     pictureBox1.Invalidate();
@@ -285,9 +285,9 @@ namespace ScreenGrabber
                 // Frame period is the recording length spread evenly over the frames; for example,
                 // 3000 ms over 60 frames gives a 50 ms tick. An interval that rounds to 0 makes
                 // the Interval setter throw, and frameCount must be non-zero.
-                aTimer2.Interval = Convert.ToInt32(this.timeElapsed / frameCount);
+                refreshTimer.Interval = Convert.ToInt32(this.timeElapsed / frameCount);
 
-                aTimer2.Enabled = true;
+                refreshTimer.Enabled = true;
             }
 
         }
@@ -520,7 +520,7 @@ namespace ScreenGrabber
                             // exactly. penSize / 2 is integer division, so for an odd size such as
                             // 15 the dot starts 7 pixels left and up of the cursor.
                             subList.Add(new HighlightEllipse(penBrush, e.Location.X - (float)(penSize / 2), e.Location.Y - (float)(penSize / 2), penSize, penSize));
-                            g.FillEllipse(penBrush, e.Location.X - (float)(penSize / 2), e.Location.Y - (float)(penSize / 2), (float)penSize, (float)penSize);
+                            g.FillEllipse(penBrush, e.Location.X - (float)(penSize / 2), e.Location.Y - (float)(penSize / 2), penSize, penSize);
                         }
                     }
                     else
@@ -528,7 +528,7 @@ namespace ScreenGrabber
                         using (g = Graphics.FromImage(pictureBox1.BackgroundImage))
                         {
                             subList.Add(new FillEllipse(penBrush, e.Location.X - (float)(penSize / 2), e.Location.Y - (float)(penSize / 2), penSize, penSize));
-                            g.FillEllipse(penBrush, e.Location.X - (float)(penSize / 2), e.Location.Y - (float)(penSize / 2), (float)penSize, (float)penSize);
+                            g.FillEllipse(penBrush, e.Location.X - (float)(penSize / 2), e.Location.Y - (float)(penSize / 2), penSize, penSize);
                         }
                     }
                     oldPoint = e.Location;
@@ -613,7 +613,7 @@ namespace ScreenGrabber
                         // A right click during a shape drag drops the preview without recording
                         // anything in the history.
                         subList = new List<IDrawObject>();
-                        aTimer.Enabled = false;
+                        previewTimer.Enabled = false;
                         isDraggable = false;
                         pictureBox1.Invalidate();
                         isMouseDown = false;
@@ -647,7 +647,7 @@ namespace ScreenGrabber
             {
                 // The timer runs on every move in draw mode so the brush preview follows the
                 // cursor even when no button is held.
-                aTimer.Enabled = true;
+                previewTimer.Enabled = true;
                 if(isMouseDown)
                 {
                     
@@ -687,7 +687,7 @@ namespace ScreenGrabber
             {
                 if (isDraggable && isMouseDown)
                 {
-                    aTimer.Enabled = true;
+                    previewTimer.Enabled = true;
                     // Clamps the text anchor horizontally so at least a sixth of the box stays on
                     // the image. For example, with width 60 the anchor is limited to between -50
                     // and picture width - 10.
@@ -723,7 +723,7 @@ namespace ScreenGrabber
                     // MouseUp act only when drawShape is set, so a click without movement adds
                     // nothing.
                     drawShape = true;
-                    aTimer.Enabled = true;
+                    previewTimer.Enabled = true;
                     textChoosingPointX = e.X;
                     textChoosingPointY = e.Y;
                 }
@@ -733,7 +733,7 @@ namespace ScreenGrabber
             {
                 if (crop)
                 {
-                    aTimer.Enabled = true;
+                    previewTimer.Enabled = true;
                     textChoosingPointX = e.X;
                     textChoosingPointY = e.Y;
                 }
@@ -769,7 +769,7 @@ namespace ScreenGrabber
             {
                 // Leaving text mode here only ends a drag. The text itself is committed by the OK
                 // button.
-                aTimer.Enabled = false;
+                previewTimer.Enabled = false;
                 isMouseDown = false;
                 isDraggable = false;
                 pictureBox1.Invalidate();
@@ -1526,7 +1526,7 @@ namespace ScreenGrabber
                     // both its fill and its outline.
                     masterList[masterList.Count - 1].Add(subList);
                     subList = new List<IDrawObject>();
-                    aTimer.Enabled = false;
+                    previewTimer.Enabled = false;
                     isDraggable = false;
                     pictureBox1.Invalidate();
                 }
@@ -1536,7 +1536,7 @@ namespace ScreenGrabber
             // visible pixels inside it are read back from the screen, and a new crop stage starts.
             if (btnCrop.Checked && crop)
             {
-                aTimer.Enabled = false;
+                previewTimer.Enabled = false;
                 crop = false;
                 Rectangle rect = new Rectangle(Math.Min(xText, textChoosingPointX), Math.Min(yText, textChoosingPointY), Math.Abs(textChoosingPointX - xText), Math.Abs(textChoosingPointY - yText));
                 // Clipping to the image keeps the copy from reading screen pixels outside the
@@ -1611,12 +1611,12 @@ namespace ScreenGrabber
                 if (highlighter)
                 {
                     subList.Add(new HighlightEllipse(penBrush, (float)x - penSize / 2, (float)y - penSize / 2, penSize, penSize));
-                    g.FillEllipse(penBrush, (float)x - penSize / 2, (float)y - penSize / 2, (float)penSize, (float)penSize);
+                    g.FillEllipse(penBrush, (float)x - penSize / 2, (float)y - penSize / 2, penSize, penSize);
                 }
                 else
                 {
                     subList.Add(new FillEllipse(penBrush, (float)x - penSize / 2, (float)y - penSize / 2, penSize, penSize));
-                    g.FillEllipse(penBrush, (float)x - penSize / 2, (float)y - penSize / 2, (float)penSize, (float)penSize);
+                    g.FillEllipse(penBrush, (float)x - penSize / 2, (float)y - penSize / 2, penSize, penSize);
                 }
             }
         }
@@ -1644,7 +1644,7 @@ namespace ScreenGrabber
                 penOptions.Hide();
                 panel3.Hide();
                 // Stops preview repaints left running by a text drag.
-                aTimer.Enabled = false;
+                previewTimer.Enabled = false;
             }
         }
 
@@ -1674,7 +1674,7 @@ namespace ScreenGrabber
                 pictureBox1.Cursor = Cursors.Default;
                 addShapes1.Hide();
                 panel3.Hide();
-                aTimer.Enabled = false;
+                previewTimer.Enabled = false;
             }
         }
         
@@ -1704,7 +1704,7 @@ namespace ScreenGrabber
                 penOptions.Hide();
                 panel3.Hide();
                 pictureBox1.Cursor = Cursors.Default;
-                aTimer.Enabled = false;
+                previewTimer.Enabled = false;
             }
         }
 
@@ -1721,7 +1721,7 @@ namespace ScreenGrabber
                 addShapes1.Hide();
                 penOptions.Hide();
                 addText1.Hide();
-                aTimer.Enabled = true;
+                previewTimer.Enabled = true;
                 using (MemoryStream ms = new MemoryStream(Properties.Resources.crop))
                 {
                     pictureBox1.Cursor = new Cursor(ms);
@@ -1731,7 +1731,7 @@ namespace ScreenGrabber
             else
             {
                 pictureBox1.Cursor = Cursors.Default;
-                aTimer.Enabled = false;
+                previewTimer.Enabled = false;
             }
         }
 
@@ -1739,7 +1739,7 @@ namespace ScreenGrabber
         /// Saves the window position for next time and releases the bitmaps and child controls this
         /// form holds.
         /// </summary>
-        private void Form2_FormClosed(object sender, FormClosedEventArgs e)
+        private void EditorForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             Properties.Settings.Default.editorFormLoc = this.Location;
             Properties.Settings.Default.Save();
@@ -1760,8 +1760,8 @@ namespace ScreenGrabber
                 pictureBox1.Image = null;
                 gifList = null;
             }
-            aTimer.Dispose();
-            aTimer2.Dispose();
+            previewTimer.Dispose();
+            refreshTimer.Dispose();
             addText1.Dispose();
             addShapes1.Dispose();
             penOptions.Dispose();
@@ -1816,7 +1816,7 @@ namespace ScreenGrabber
                     // replace pixels on their layer.
                     e.Graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceOver;
                     e.Graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.GammaCorrected;
-                    e.Graphics.FillEllipse(penBrush, x - (int)(penSize / 2), y - (int)(penSize / 2), penSize, penSize);
+                    e.Graphics.FillEllipse(penBrush, x - penSize / 2, y - penSize / 2, penSize, penSize);
                 }
             }
 
@@ -1825,7 +1825,7 @@ namespace ScreenGrabber
                 if (showTextString)
                 {
                     Pen boxPen = new Pen(Color.LightBlue, 0.5F);
-                    Font previewFont = new Font(myFont, (float)fontSize, fontStyle);
+                    Font previewFont = new Font(myFont, fontSize, fontStyle);
                     SizeF siz = e.Graphics.MeasureString(textString, previewFont);
                     // An empty or missing string still gets a small box (20 wide, font size + 10
                     // high) so the user can see where the text will go and drag it.
@@ -2279,7 +2279,7 @@ namespace ScreenGrabber
         private void pictureBox1_MouseLeave(object sender, EventArgs e)
         {
             graphicNearMouse = false;
-            aTimer.Enabled = false;
+            previewTimer.Enabled = false;
             pictureBox1.Invalidate();
         }
 
@@ -2299,7 +2299,8 @@ namespace ScreenGrabber
 
         private void addText1_MouseMove(object sender, MouseEventArgs e)
         {
-            // Moves at most once per aTimer2 tick, which limits how often the panel is relocated.
+            // Moves at most once per refreshTimer tick, which limits how often the panel is
+            // relocated.
             if(refresh == true)
             {
 
@@ -2358,8 +2359,8 @@ namespace ScreenGrabber
             {
                 // The recorded y, like the drawn one, is the top of the box (yText - height / 2),
                 // so undo draws the text in the same place.
-                subList.Add(new DrawString(textString, new Font(myFont, (float)fontSize, fontStyle), fontBrush, xText, yText - (height / 2)));
-                g.DrawString(textString, new Font(myFont, (float)fontSize, fontStyle), fontBrush, xText, yText - (height / 2));
+                subList.Add(new DrawString(textString, new Font(myFont, fontSize, fontStyle), fontBrush, xText, yText - (height / 2)));
+                g.DrawString(textString, new Font(myFont, fontSize, fontStyle), fontBrush, xText, yText - (height / 2));
                 pictureBox1.Invalidate();
             }
             masterList[masterList.Count - 1].Add(subList);
@@ -2395,7 +2396,7 @@ namespace ScreenGrabber
         private void addText1_ChangeFontSize(object sender, EventArgs e)
         {
             fontSize = addText1.getFontSize();
-            var siz = TextRenderer.MeasureText(textString, new Font(myFont, (float)fontSize, fontStyle));
+            var siz = TextRenderer.MeasureText(textString, new Font(myFont, fontSize, fontStyle));
             if (textString == "" || textString == null)
             {
                 // An empty string gets a 15-pixel-wide box here; Paint uses 20 wide for the same
@@ -2844,7 +2845,7 @@ namespace ScreenGrabber
         /// Runs on a worker thread. Posts the base64 GIF to the image host's XML endpoint and
         /// reports the link or the failure through MainForm.
         /// </summary>
-        public void uploadTheGif(Image imageBytes, string base64)
+        public void uploadTheGif(Image gif, string base64)
         {
             MainForm.Instance.showUploadProgress("gif", true, false);
             string MyClientID = "YOUR_IMGUR_CLIENT_ID";
@@ -2890,11 +2891,11 @@ namespace ScreenGrabber
             else
             {
                 MainForm.Instance.showUploadProgress("gif", false, false);
-                MainForm.Instance.showMessageBox(imageBytes, "imgur");
+                MainForm.Instance.showMessageBox(gif, "imgur");
             }
             base64 = null;
             gifList = null;
-            imageBytes = null;
+            gif = null;
             g = null;
             GC.Collect();
             GC.WaitForPendingFinalizers();
@@ -2992,7 +2993,7 @@ namespace ScreenGrabber
                 if (mouseDown)
                 {
                     // Preview repaints are paused while the panel moves and resume on release.
-                    aTimer.Enabled = false;
+                    previewTimer.Enabled = false;
                     if (e.Button == MouseButtons.Left)
                     {
                         int panel1XLimit = Math.Min(Math.Max(panel3.Left + (e.X - MouseDownLocation.X), 0), panel1.Width - panel3.Width);
@@ -3009,7 +3010,7 @@ namespace ScreenGrabber
             if (e.Button == MouseButtons.Left)
             {
                 addShapes1.Cursor = Cursors.Default;
-                aTimer.Enabled = true;
+                previewTimer.Enabled = true;
                 mouseDown = false;
             }
         }
@@ -3033,7 +3034,7 @@ namespace ScreenGrabber
             {
                 if (mouseDown)
                 {
-                    aTimer.Enabled = false;
+                    previewTimer.Enabled = false;
                     if (e.Button == MouseButtons.Left)
                     {
                         int panel1XLimit = Math.Min(Math.Max(panel3.Left + (e.X - MouseDownLocation.X), 0), panel1.Width - panel3.Width);
@@ -3050,7 +3051,7 @@ namespace ScreenGrabber
             if (e.Button == MouseButtons.Left)
             {
                 penOptions.Cursor = Cursors.Default;
-                aTimer.Enabled = true;
+                previewTimer.Enabled = true;
                 mouseDown = false;
             }
         }
@@ -3102,7 +3103,7 @@ namespace ScreenGrabber
         /// Keeps the floating panel inside the image area after a resize, using the same limits as
         /// a drag. Minimised and maximised states are skipped.
         /// </summary>
-        private void Form2_Resize(object sender, EventArgs e)
+        private void EditorForm_Resize(object sender, EventArgs e)
         {
             if (WindowState == FormWindowState.Normal)
             {
@@ -3482,12 +3483,12 @@ namespace ScreenGrabber
             this.Controls.Add(this.menuStrip1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MinimumSize = new System.Drawing.Size(790, 565);
-            this.Name = "Form2";
+            this.Name = "EditorForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Screen Grabber Editor";
             this.toolTips.SetToolTip(this, "Crop Image");
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form2_FormClosed);
-            this.Resize += new System.EventHandler(this.Form2_Resize);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.EditorForm_FormClosed);
+            this.Resize += new System.EventHandler(this.EditorForm_Resize);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.panel3.ResumeLayout(false);
