@@ -2836,7 +2836,7 @@ namespace ScreenGrabber
                     Image bitmapImage = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bytes));
                     // For a still image, a failed upload reopens it in a new editor window with
                     // the FTP error flag.
-                    MainForm.Instance.newForm2(new List<Bitmap>() { new Bitmap(bitmapImage) }, "image", 0, "ftp");
+                    MainForm.Instance.reopenFailedUpload(new List<Bitmap>() { new Bitmap(bitmapImage) }, "image", 0, "ftp");
                 }
             }
         }
@@ -2960,7 +2960,7 @@ namespace ScreenGrabber
             else
             {
                 MainForm.Instance.showUploadProgress("image", false, false);
-                MainForm.Instance.newForm2(new List<Bitmap>() { bmp }, "image", 0, "imgur");
+                MainForm.Instance.reopenFailedUpload(new List<Bitmap>() { bmp }, "image", 0, "imgur");
             }
             base64 = null;
             bmp.Dispose();

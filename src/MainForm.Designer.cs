@@ -144,7 +144,7 @@ namespace ScreenGrabber
             this.contextMenuRecordGIf.Name = "contextMenuRecordGIf";
             this.contextMenuRecordGIf.Size = new System.Drawing.Size(147, 22);
             this.contextMenuRecordGIf.Text = "Record GIF";
-            this.contextMenuRecordGIf.Click += new System.EventHandler(this.fullScreenShotToolStripMenuItem_Click);
+            this.contextMenuRecordGIf.Click += new System.EventHandler(this.recordGifToolStripMenuItem_Click);
             // 
             // contextMenuDivider2
             // 
@@ -328,11 +328,11 @@ namespace ScreenGrabber
             this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form1";
+            this.Name = "MainForm";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Screen Grabber";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.groupBox2.ResumeLayout(false);

@@ -23,13 +23,13 @@ namespace ScreenGrabber
         const int MYACTION_HOTKEY_ID = 1;
         static NotifyIcon notifier;
         Bitmap image;
-        ActiveWindowScreenShot a1 = new ActiveWindowScreenShot();
+        ActiveWindowScreenShot activeWindowShot = new ActiveWindowScreenShot();
         AboutBox1 aboutBox = new AboutBox1();
-        settings s1;
+        settings settingsForm;
         SelectiveScreenShot win;
         CaptureGif cg;
         GlobalHotkey ghkSelective, ghkFull,ghkWindow,ghkVideo;
-        UploadHistory u1;
+        UploadHistory uploadHistory;
         int index;
         uploadProgressForm upf;
         bool nomatch = true;
@@ -68,10 +68,10 @@ namespace ScreenGrabber
                 Properties.Settings.Default.UpdateSettings = false;
                 Properties.Settings.Default.Save();
             }
-            s1 = new settings();
-            s1.OKButtonHit += new EventHandler(s1_OKButtonHit);
-            s1.textLeave += new EventHandler(s1_textLeave);
-            s1.textFocus += new EventHandler(s1_textFocus);
+            settingsForm = new settings();
+            settingsForm.OKButtonHit += new EventHandler(settingsForm_OKButtonHit);
+            settingsForm.textLeave += new EventHandler(settingsForm_textLeave);
+            settingsForm.textFocus += new EventHandler(settingsForm_textFocus);
             InitializeComponent();
             notifier = this.notifyIcon1;
             groupBox3.AllowDrop = true;
@@ -120,7 +120,7 @@ namespace ScreenGrabber
                     IntPtr hOldBmp = SelectObject(hDest, hBmp);
                     // CaptureBlt also copies layered windows. The return value is not checked, so
                     // a failed copy still yields a bitmap of the requested size.
-                    bool b = BitBlt(hDest, 0, 0, bounds.Width, bounds.Height, hSrce, bounds.X, bounds.Y, CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt);
+                    BitBlt(hDest, 0, 0, bounds.Width, bounds.Height, hSrce, bounds.X, bounds.Y, CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt);
            
                     image = Bitmap.FromHbitmap(hBmp);
                     // The original bitmap is selected back into the memory DC before hBmp is
@@ -240,7 +240,7 @@ namespace ScreenGrabber
 
                 // A new Bitmap is made from the returned image, so image is a separate object that
                 // this form may dispose.
-                image = new Bitmap((Image)a1.takeActiveWindowScreenShot());
+                image = new Bitmap(activeWindowShot.takeActiveWindowScreenShot());
                 if (Properties.Settings.Default.copyToClipboard)
                 {
                     System.Windows.Forms.Clipboard.SetImage(image);
@@ -408,7 +408,7 @@ namespace ScreenGrabber
                         // are disposed when these blocks end.
                         using (Image newImage = Image.FromStream(mem))
                         {
-                            Instance.newForm2(new List<Bitmap> { new Bitmap(newImage) }, "image", 0, "ftp");
+                            Instance.reopenFailedUpload(new List<Bitmap> { new Bitmap(newImage) }, "image", 0, "ftp");
                         }
                     }
                 }
@@ -463,7 +463,7 @@ namespace ScreenGrabber
         {
             takeSelectiveScreenShot();
         }
-        private void fullScreenShotToolStripMenuItem_Click(object sender, EventArgs e)
+        private void recordGifToolStripMenuItem_Click(object sender, EventArgs e)
         {
             takeSelectiveVideo();
         }
@@ -477,7 +477,7 @@ namespace ScreenGrabber
         /// every close attempt. Other close reasons, such as Application.Exit or shutdown, release
         /// the global hotkeys so the key combinations are freed.
         /// </summary>
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             notifyIcon1.Visible = false;
             Properties.Settings.Default.mainFormLoc = this.Location;
@@ -613,12 +613,12 @@ namespace ScreenGrabber
         {
             // Placed next to the main form only when it is not already showing. An open dialog is
             // just brought to focus.
-            s1.StartPosition = FormStartPosition.Manual;
-            if (!s1.Visible)
-                s1.Location = new Point(this.Location.X - 15, this.Location.Y + 50);
+            settingsForm.StartPosition = FormStartPosition.Manual;
+            if (!settingsForm.Visible)
+                settingsForm.Location = new Point(this.Location.X - 15, this.Location.Y + 50);
             else
-                s1.Focus();
-            s1.Show();
+                settingsForm.Focus();
+            settingsForm.Show();
             
 
         }
@@ -641,7 +641,7 @@ namespace ScreenGrabber
         /// After the settings dialog is confirmed, the old registrations are dropped and only the
         /// enabled hotkeys are bound again with the new keys.
         /// </summary>
-        void s1_OKButtonHit(object sender, EventArgs e)
+        void settingsForm_OKButtonHit(object sender, EventArgs e)
         {
 
             if (ghkSelective != null) ghkSelective.Unregiser();
@@ -673,7 +673,7 @@ namespace ScreenGrabber
         /// <summary>
         /// Re-registers all four hotkeys from the saved settings, whatever their enabled flags.
         /// </summary>
-        void s1_textLeave(object sender, EventArgs e)
+        void settingsForm_textLeave(object sender, EventArgs e)
         {   
             ghkSelective = new GlobalHotkey(Properties.Settings.Default.selMod, Properties.Settings.Default.keySelective, this);
             ghkFull = new GlobalHotkey(Properties.Settings.Default.screenMod, Properties.Settings.Default.keyScreen, this);
@@ -688,7 +688,7 @@ namespace ScreenGrabber
         /// Hotkeys are released while a settings field has focus, so pressing the combination being
         /// typed does not fire a capture.
         /// </summary>
-        void s1_textFocus(object sender, EventArgs e)
+        void settingsForm_textFocus(object sender, EventArgs e)
         {
             if (ghkSelective != null) ghkSelective.Unregiser();
             if (ghkFull != null) ghkFull.Unregiser();
@@ -714,7 +714,7 @@ namespace ScreenGrabber
         {
             // formImage is an independent copy taken before the using block below disposes image.
             // The failure path hands this copy to the editor.
-            Bitmap formImage = new Bitmap((Image)image);
+            Bitmap formImage = new Bitmap(image);
 
             string  imageBase64String;
             string strText = "";
@@ -772,7 +772,7 @@ namespace ScreenGrabber
                   else
                   {
                       Instance.showUploadProgress("image", false, false);
-                      Instance.newForm2(new List<Bitmap> { formImage }, "image", 0, "imgur");
+                      Instance.reopenFailedUpload(new List<Bitmap> { formImage }, "image", 0, "imgur");
                   }
                   //dispose of unused data
                   image.Dispose();
@@ -817,7 +817,7 @@ namespace ScreenGrabber
         /// local application data folder. Links are grouped by a Date element whose date attribute
         /// holds the month name and four-digit year, for example "March 2024".
         /// </summary>
-        public void TextToBox(string aString)
+        public void TextToBox(string link)
         {
             string folder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "ScreenGrabber");
             // Upload threads can finish at the same time, so they update the list and data.xml one
@@ -829,7 +829,7 @@ namespace ScreenGrabber
                 nomatch = true;
                 // The list box belongs to the UI thread, and callers run on upload threads, so the
                 // insert is marshalled with Invoke.
-                this.Invoke(new MethodInvoker(() => { imgurLinks.Items.Insert(0, aString); }));
+                this.Invoke(new MethodInvoker(() => { imgurLinks.Items.Insert(0, link); }));
                 if (!Directory.Exists(folder))//Create directory
                     Directory.CreateDirectory(folder);
                 folder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), @"ScreenGrabber\data.xml");
@@ -854,7 +854,7 @@ namespace ScreenGrabber
                     {
                         if (date.Attribute("date").Value == DateTime.Now.ToString("MMMM yyyy"))//if month and year match,
                         {
-                            date.Add(new XElement("Link", new XAttribute("link", aString)));//add it to that node
+                            date.Add(new XElement("Link", new XAttribute("link", link)));//add it to that node
 
                             nomatch = false;
                         } 
@@ -866,7 +866,7 @@ namespace ScreenGrabber
                 {
 
                     XElement root = new XElement("Date", new XAttribute("date", DateTime.Now.ToString("MMMM yyyy")),//and add this new node
-                    new XElement("Link", new XAttribute("link", aString)));
+                    new XElement("Link", new XAttribute("link", link)));
                     dataFile.Root.Add(root);
 
                 }
@@ -877,7 +877,7 @@ namespace ScreenGrabber
             }
         }
 
-        public void showMessageBox(Image imageBytes,string uploadType)
+        public void showMessageBox(Image gif,string uploadType)
         {
            
             // The save dialog and message box are created on the UI thread through Invoke. The
@@ -902,8 +902,8 @@ namespace ScreenGrabber
                     DialogResult result = sfd.ShowDialog();
                     if (result == DialogResult.OK)
                     {
-                        imageBytes.Save(sfd.FileName);
-                        imageBytes = null;
+                        gif.Save(sfd.FileName);
+                        gif = null;
                     }
                 });
                 
@@ -990,7 +990,7 @@ namespace ScreenGrabber
             }));
         }
 
-        public void newForm2(List<Bitmap> i,string s, long t, string uploadType)
+        public void reopenFailedUpload(List<Bitmap> bitmapList, string imageType, long timeElapsed, string uploadType)
         {
                                 // Runs on the UI thread because forms created on an upload thread
                                 // would have no message loop. The error box is placed at a fixed
@@ -999,7 +999,7 @@ namespace ScreenGrabber
                                 Instance.Invoke(new MethodInvoker(() =>
                 {
                         EditorForm newForm = new EditorForm();
-                        newForm.setImage(i, s, t);
+                        newForm.setImage(bitmapList, imageType, timeElapsed);
                         newForm.Show();
                         newForm.BringToFront();
                         newForm.Activate();
@@ -1022,12 +1022,12 @@ namespace ScreenGrabber
 
         private void optionsToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            s1.StartPosition = FormStartPosition.Manual;
-            if (!s1.Visible)
-                s1.Location = new Point(this.Location.X - 15, this.Location.Y + 50);
+            settingsForm.StartPosition = FormStartPosition.Manual;
+            if (!settingsForm.Visible)
+                settingsForm.Location = new Point(this.Location.X - 15, this.Location.Y + 50);
             else
-                s1.Focus();
-            s1.Show();
+                settingsForm.Focus();
+            settingsForm.Show();
         }
 
         private void groupBox3_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
@@ -1122,15 +1122,15 @@ namespace ScreenGrabber
         {
             // The history window is created once and reused until it is disposed. Its position is
             // only set when it is first created.
-            if (u1 == null || u1.IsDisposed)
+            if (uploadHistory == null || uploadHistory.IsDisposed)
             {
-                u1 = new UploadHistory();
-                u1.StartPosition = FormStartPosition.Manual;
-                u1.Location = new Point(this.Location.X + 30, this.Location.Y + 60);
+                uploadHistory = new UploadHistory();
+                uploadHistory.StartPosition = FormStartPosition.Manual;
+                uploadHistory.Location = new Point(this.Location.X + 30, this.Location.Y + 60);
             }
             else
-                u1.Focus();
-            u1.Show();
+                uploadHistory.Focus();
+            uploadHistory.Show();
 
         }
 

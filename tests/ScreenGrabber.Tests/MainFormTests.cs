@@ -210,7 +210,7 @@ namespace ScreenGrabber.Tests
             File.WriteAllText(dataFile, "<uploads><Date date=\"January 2020\"><Link link=\"http://127.0.0.1/a.png\" /><Link link=\"http://127.0.0.1/b.png\" /></Date>"
                 + "<Date date=\"February 2020\"><Link link=\"http://127.0.0.1/c.png\" /></Date></uploads>");
             p.Call(p.Main, "uploadHistoryToolStripMenuItem_Click", null, EventArgs.Empty);
-            var log = Field<UploadHistory>(p.Main, "u1");
+            var log = Field<UploadHistory>(p.Main, "uploadHistory");
             var tree = Field<TreeView>(log, "treeView1");
             try
             {
@@ -251,7 +251,7 @@ namespace ScreenGrabber.Tests
         [Fact]
         public void HotkeyRecordedInTheSettingsIsTheOneThatFires()
         {
-            var dialog = Field<settings>(p.Main, "s1");
+            var dialog = Field<settings>(p.Main, "settingsForm");
             var sound = Field<CheckBox>(dialog, "enableSoundBox");
             var field = Field<TextBox>(dialog, "fullText");
             var (mod, key, enableSound) = (s.screenMod, s.keyScreen, s.enableSound);
@@ -288,7 +288,7 @@ namespace ScreenGrabber.Tests
             finally
             {
                 p.Ui(() => { dialog.Hide(); s.screenMod = mod; s.keyScreen = key; s.Save(); });
-                p.Call(p.Main, "s1_OKButtonHit", null, EventArgs.Empty);
+                p.Call(p.Main, "settingsForm_OKButtonHit", null, EventArgs.Empty);
             }
         }
 
