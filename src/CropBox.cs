@@ -14,7 +14,7 @@ namespace ScreenGrabber
 	/// </summary>
 	public class CropBox : Form
 	{
-		const int MARGIN = 8;
+		internal const int MARGIN = 8;
 		
 		Point ptDown;
 		Rectangle rcDown;

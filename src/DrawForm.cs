@@ -70,7 +70,6 @@ namespace ScreenGrabber
 				{
 					// We have to draw the last selection to erase it, 
 					// from the form's device context.
-					Point p = new Point(e.X, e.Y);
 					DrawSelection(ptLast, ptOriginal);
 					rc = Rectangle.Empty;
 
@@ -94,10 +93,10 @@ namespace ScreenGrabber
 						cb.Hide();
 						cb.Opacity = 0.5;
 						cb.Focus();
-						cb.Left -= 8;
-						cb.Top -= 8;
-						cb.Width += 16;
-						cb.Height += 16;
+						cb.Left -= CropBox.MARGIN;
+						cb.Top -= CropBox.MARGIN;
+						cb.Width += 2 * CropBox.MARGIN;
+						cb.Height += 2 * CropBox.MARGIN;
 						cb.ShowDialog();
 					}
 					else
@@ -176,7 +175,6 @@ namespace ScreenGrabber
 			
 			p1 = this.PointToScreen(p1);
 			p2 = this.PointToScreen(p2);
-			int tmp;
 			if (p1.X < p2.X)
 			{
 				cb.Location = new Point(p1.X, cb.Location.Y);
@@ -185,7 +183,6 @@ namespace ScreenGrabber
 			else
 			{
 				cb.Location = new Point(p2.X, cb.Location.Y);
-				tmp = p1.X - p2.X;
 				cb.Width = p1.X - p2.X;
 			}
 			
@@ -226,7 +223,6 @@ namespace ScreenGrabber
 			// rc is held in screen coordinates and turned back into client coordinates for
 			// drawing.
 			Rectangle rect = RectangleToClient(rc);
-			float[] dashValues = {4, 2, 1, 3};
 			
 			using (var brush = new SolidBrush(Color.Black))
 			using (var pen = new Pen(brush, 1.5f))

@@ -37,22 +37,22 @@ namespace ScreenGrabber {
 			}
 		}
 
-		public void loadElements(string XML_Elements, TreeView Elements_Tree) {
-			if(System.IO.File.Exists(XML_Elements)) {
+		public void loadElements(string xmlPath, TreeView tree) {
+			if(System.IO.File.Exists(xmlPath)) {
 				XmlDocument doc = new XmlDocument();
 				// Without a resolver, external entities and DTDs in the log file are not fetched
 				// while loading.
 				doc.XmlResolver = null;
-				doc.Load(XML_Elements);
-				Elements_Tree.Nodes.Clear();
-				Elements_Tree.BeginUpdate();
+				doc.Load(xmlPath);
+				tree.Nodes.Clear();
+				tree.BeginUpdate();
 				
 				XmlNodeList datelist = doc.SelectNodes("uploads/Date");
 				foreach (XmlNode dateNode in datelist) {
 					string date = dateNode.Attributes["date"].Value;
 					// Inserting at index 0 reverses file order, so the newest date and link appear
 					// at the top.
-					TreeNode parent = Elements_Tree.Nodes.Insert(0, date);
+					TreeNode parent = tree.Nodes.Insert(0, date);
 					
 					XmlNodeList linklist = dateNode.SelectNodes("Link");
 					foreach (XmlNode linkNode in linklist) {
@@ -60,7 +60,7 @@ namespace ScreenGrabber {
 						parent.Nodes.Insert(0, link);
 					}
 				}
-				Elements_Tree.EndUpdate();
+				tree.EndUpdate();
 			}
 		}
 		private void treeView1_NodeMouseClick(object sender, System.Windows.Forms.TreeNodeMouseClickEventArgs e) {
@@ -96,14 +96,14 @@ namespace ScreenGrabber {
 		}
 		
 		private void deleteMonth_onClick(Object sender, System.EventArgs e) {
-			myMessageBox m1 = new myMessageBox("", "Are you sure you want to delete " + this.selectedDate + "?", "Yes", "No", SystemIcons.Question, new Point(Cursor.Position.X, Cursor.Position.Y));
-			m1.Show();
-			m1.Activate();
+			myMessageBox confirm = new myMessageBox("", "Are you sure you want to delete " + this.selectedDate + "?", "Yes", "No", SystemIcons.Question, new Point(Cursor.Position.X, Cursor.Position.Y));
+			confirm.Show();
+			confirm.Activate();
 			// The handler is attached after Show, so deletion runs only when Yes is clicked.
-			m1.btnYes_OnClick += new EventHandler(m1_btnYes_OnClick);
+			confirm.btnYes_OnClick += new EventHandler(confirm_btnYes_OnClick);
 		}
 		
-		private void m1_btnYes_OnClick(Object sender, System.EventArgs e) {
+		private void confirm_btnYes_OnClick(Object sender, System.EventArgs e) {
 			deleteElements(this.path, "RemoveDate");
 		}
 		
@@ -111,11 +111,11 @@ namespace ScreenGrabber {
 		/// Type is either "RemoveDate" or "RemoveURL" and works on selectedDate and selectedURL set
 		/// by the last right-click; the file is saved even when nothing matched.
 		/// </summary>
-		public void deleteElements(string XML_Elements, string type) {
-			if(System.IO.File.Exists(XML_Elements)) {
+		public void deleteElements(string xmlPath, string type) {
+			if(System.IO.File.Exists(xmlPath)) {
 				XmlDocument doc = new XmlDocument();
 				doc.XmlResolver = null;
-				doc.Load(XML_Elements);
+				doc.Load(xmlPath);
 				
 				XmlNodeList datelist = doc.SelectNodes("uploads/Date");
 				foreach (XmlNode dateNode in datelist) {
